@@ -722,7 +722,7 @@ namespace PritaTix {
                 notifyIcon.Visible = false;
                 try {
                     // Only the first process with that name is ended, and a failure is ignored.
-                    Process[] osdProcesses = Process.GetProcessesByName("PelbeRex OSD");
+                    Process[] osdProcesses = Process.GetProcessesByName("PelbeRex L10M Hybrid OSD");
                     if (osdProcesses.Length >= 1) {
                         osdProcesses[0].Kill();
                     }

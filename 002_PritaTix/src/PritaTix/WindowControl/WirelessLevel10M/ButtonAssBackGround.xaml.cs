@@ -15,7 +15,7 @@ using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using PritaTix.MainPage;
+using MainPage;
 
 namespace PritaTix.WindowControl.WirelessLevel10M
 {

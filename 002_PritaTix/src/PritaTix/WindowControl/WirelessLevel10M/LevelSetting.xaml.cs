@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Interop;
 
-using PritaTix.ClassLibrary;
+using MainPage;
 using PritaTix;
 
 namespace PritaTix.WindowControl.WirelessLevel10M
