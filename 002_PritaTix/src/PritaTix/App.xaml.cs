@@ -19,6 +19,9 @@ namespace PritaTix {
                     Args[1] = arg;
                 }
             }
+            // MainWindow only holds the tray icon and the device-change hook: it is shown, so that
+            // it gets its handle and Loaded, but not seen.
+            new MainWindow { WindowStyle = WindowStyle.None, ResizeMode = ResizeMode.NoResize, ShowInTaskbar = false, ShowActivated = false, Width = 0, Height = 0 }.Show();
         }
     }
 }
