@@ -3,6 +3,7 @@ using System.IO.MemoryMappedFiles;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using MainPage;
@@ -121,17 +122,17 @@ namespace PritaTix.WindowControl.FirmwareUpdate
         {
             // These reports go to Define.MouseDevice. Blocks go to HIDDevice, and replies are read
             // from MouseDevice.
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA1, 0, 12, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA2, 0, 12, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA3, 0, 12, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA4, 0, 12, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA5, 0, 12, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X01, 107, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X02, 107, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X03, 107, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X04, 107, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X05, 107, 0 }, Define.MouseDevice);
-            Functions.SetFeature(new byte[] { 0, 0XC4, 0X05, 0, 0 }, Define.MouseDevice);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA1, 0, 12, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA2, 0, 12, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA3, 0, 12, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA4, 0, 12, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0XA5, 0, 12, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X01, 107, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X02, 107, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X03, 107, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X04, 107, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XDE, 0X01, 0X05, 107, 0 }, Define.MouseDevice, 9);
+            Functions.SetFeature(new byte[] { 0, 0XC4, 0X05, 0, 0 }, Define.MouseDevice, 9);
 
             this.FWFILE = PritaTix.Properties.Resources.GM26V1_20170331_R158;
             // Every click restarts from block 0, and the button is disabled below so it cannot be
@@ -204,7 +205,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
                 {
                     this.GetCommandStatus.Stop();
                     this.FwUpdateStatus++;
-                    Functions.SetFeature(new byte[] { 0, 0XC4, 0X01 }, this.MouseDevice);
+                    Functions.SetFeature(new byte[] { 0, 0XC4, 0X01 }, this.MouseDevice, 9);
                 }
                 else if (this.FwUpdateStatus >= 17)
                 {
@@ -269,7 +270,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
         {
             if (!this.CheckCMDOK)
             {
-                byte[] DataBytes = Functions.GetFeature(0, this.MouseDevice);
+                byte[] DataBytes = Functions.GetFeature(0, this.MouseDevice, 9);
 
                 if (Convert.ToInt16(DataBytes[1]) != 0XB0)
                 {
@@ -305,6 +306,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            // The window handle exists by now, so WM_DEVICECHANGE can be routed to WndProc.
+            HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(this.WndProc);
         }
     }
 }

@@ -165,9 +165,9 @@ namespace PritaTix.WindowControl.FirmwareUpdate
             Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("PelbeRex", true).OpenSubKey("GAMING MOUSE", true).CreateSubKey(MainPage.Define.ModelName);
 
             byte[] FileData;
-            // A stored type of exactly "2.4" selects WL10MD24, and any other value selects
+            // A stored type of exactly "2.4" selects WL10MD24, and any other value, or none, selects
             // WL10MD58. The chosen file is both read into FileData and loaded by path.
-            if (Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("PelbeRex", true).OpenSubKey("GAMING MOUSE", true).OpenSubKey(MainPage.Define.ModelName, true).GetValue("WL10MDongleType").ToString() == "2.4")
+            if (Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("PelbeRex", true).OpenSubKey("GAMING MOUSE", true).OpenSubKey(MainPage.Define.ModelName, true).GetValue("WL10MDongleType")?.ToString() == "2.4")
             {
                 FileData = File.ReadAllBytes(System.Windows.Forms.Application.StartupPath + "\\Files\\WL10MD24");
                 UpdateFirmware.LoadSN8FileData(System.Windows.Forms.Application.StartupPath + "\\Files\\WL10MD24");
@@ -196,7 +196,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
             // a 300 ms pause before polling begins.
             if (this.VID != 0x0C45)
             {
-                Functions.SetFeature(new byte[] { 0, 0XC4, 0X05, 0, 0 }, MainPage.Define.MouseDevice);
+                Functions.SetFeature(new byte[] { 0, 0XC4, 0X05, 0, 0 }, MainPage.Define.MouseDevice, 9);
                 Functions.DelayTime(300);
             }
 
@@ -274,7 +274,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate
                     if (this.Progress.Value == 100)
                     {
                         this.UpdateFirmwareTimer.Stop();
-                        this.DialogResult = true;
+                        // The bar stays at 100 for one more second, then CloseAP closes with true.
+                        this.CloseAP.Start();
                     }
                 }
                 catch (SystemException)

@@ -5,6 +5,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using System.Windows.Interop;
     using System.Windows.Markup;
     using System.Windows.Media;
     using System.Windows.Threading;
@@ -305,7 +306,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e) {
-
+            // The window handle exists by now, so WM_DEVICECHANGE can be routed to WndProc.
+            HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(this.WndProc);
         }
 
     }
