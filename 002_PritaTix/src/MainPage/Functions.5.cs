@@ -81,7 +81,8 @@ namespace MainPage
         /// <summary>
         /// Reads a button's 41-byte macro block: a length byte plus 40 name bytes, up to 20 UTF-16
         /// characters. It reads from the device only while that profile's data is still null, and
-        /// otherwise from the cached ProfileData.
+        /// otherwise from the cached ProfileData. The name goes to [0], and the repeat mode, byte 0
+        /// of the block five bytes before the length, to [1] as a number.
         /// </summary>
         internal static string[] WL10MGetMacro(int NowProfile, int ButtonNum) // Get Macro Name.
         {
@@ -115,6 +116,10 @@ namespace MainPage
                     ReadData[ReadOffset] = TempReadData[5];
                     ReadOffset++;
                 }
+                // The repeat mode sits at 1024 + (NowProfile * 12 + ButtonNum) * 0x100 and is kept
+                // at 0x80 + ButtonNum * 0x100, where WriteMacro mirrors it.
+                SetFeature(new byte[5] { 0, 0xDF, 0, (byte)((1024 + (((NowProfile * 12) + ButtonNum) * 0x100)) / 0x100), 0 }, Define.MouseDevice, 9);
+                EEPROM.EEPROMAddress.ProfileData[0x80 + (ButtonNum * 0x100)] = L10MGetFeature(0, Define.MouseDevice, 9)[5];
                 // The cache offset depends only on ButtonNum: 0x85 + ButtonNum * 0x100 + i. Button
                 // 2 therefore fills 0x285..0x2AD in both ProfileData and ProfileDataTemp.
                 switch (NowProfile)
@@ -181,6 +186,7 @@ namespace MainPage
             {
                 Macro[0] = "";
             }
+            Macro[1] = EEPROM.EEPROMAddress.ProfileData[0x80 + (ButtonNum * 0x100)].ToString();
             return Macro;
         }
         /// <summary>
