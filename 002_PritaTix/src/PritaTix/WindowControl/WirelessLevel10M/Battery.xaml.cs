@@ -475,14 +475,14 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
         private void CancelB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            // Restores every byte from index 4 on that differs from ProfileData. The report
-            // carries the index less 4, so index 4 goes out as 0.
+            // Restores every byte from index 4 on that differs from ProfileData, sent with its
+            // own index as OK and Apply send it.
             for (int I1 = 4; BProfileData.Length > I1; ++I1)
             {
                 if (BProfileData[I1] != EEPROM.EEPROMAddress.ProfileData[I1])
                 {
                     BProfileData[I1] = EEPROM.EEPROMAddress.ProfileData[I1];
-                    MainPage.Functions.SetFeature(new byte[] { 0, 0xC4, 0x0F, 0x00, (byte)(I1 - 4), BProfileData[I1] }, MainPage.Define.MouseDevice, 9);
+                    MainPage.Functions.SetFeature(new byte[] { 0, 0xC4, 0x0F, 0x00, (byte)I1, BProfileData[I1] }, MainPage.Define.MouseDevice, 9);
                 }
             }
             DialogResult = false;

@@ -386,7 +386,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 // Content is the path relative to MacroFolder without ".mac", shortened to 28
                 // characters for display, while ToolTip keeps the full form. switchProfile
                 // compares Content with the stored macro name, and MAssign_SelectionChanged
-                // rebuilds the file path from it.
+                // rebuilds the file path from ToolTip.
                 t.Content = Functions.SmallerString(files[i].Replace("\\\\", "\\").Replace(Define.MacroFolder, "").Replace(".mac", ""), 28);
                 t.ToolTip = files[i].Replace("\\\\", "\\").Replace(Define.MacroFolder, "").Replace(".mac", "");
                 this.MAssign.Items.Add(t);
@@ -763,8 +763,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 case 9:
                     {
                         // Sensitivity types and their SenFunction index: 9 → 1 (Level up), 10 → 2,
-                        // 11 → 4, 16 → 0 (Temporary), 21 → 3 (On The Fly).
-                        // ComboBox_SelectionChanged case 3 uses the same table.
+                        // 11 → 4, 12 → 5 (Rotate [-]), 16 → 0 (Temporary), 21 → 3 (On The Fly).
+                        // ComboBox_SelectionChanged case 3 uses the same table but has no 12, so
+                        // for 12 it first picks Temporary, which the index set below replaces.
                         this.Function.SelectedIndex = 3;
                         this.SenFunction.SelectedIndex = 1;
                         this.SingleKey.Visibility = Visibility.Hidden;
@@ -787,6 +788,16 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     {
                         this.Function.SelectedIndex = 3;
                         this.SenFunction.SelectedIndex = 4;
+                        this.SingleKey.Visibility = Visibility.Hidden;
+                        this.SenGrid.Visibility = Visibility.Visible;
+                        this.Launch.Visibility = Visibility.Hidden;
+                        this.Macro.Visibility = Visibility.Hidden;
+                        break;
+                    }
+                case 12:
+                    {
+                        this.Function.SelectedIndex = 3;
+                        this.SenFunction.SelectedIndex = 5;
                         this.SingleKey.Visibility = Visibility.Hidden;
                         this.SenGrid.Visibility = Visibility.Visible;
                         this.Launch.Visibility = Visibility.Hidden;
@@ -821,6 +832,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 case 15:
                     {
                         this.Function.SelectedIndex = 4;
+                        break;
+                    }
+                case 255:
+                    {
+                        this.Function.SelectedIndex = 7;
                         break;
                     }
                 default:
@@ -1150,13 +1166,14 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         }
 
         /// <summary>
-        /// Cancel returns the mouse to the shared ProfileData. Every byte where the working copy
-        /// differs is copied back and resent with the same 196/15/0 report OK uses, e.g. byte 29 →
-        /// {0,196,15,0,29,value}.
+        /// Cancel returns the mouse to the shared ProfileData. Every byte of the 128-byte block
+        /// where the working copy differs is copied back and resent with the same 196/15/0 report
+        /// OK uses, e.g. byte 29 → {0,196,15,0,29,value}. The macro copies from 128 on, which
+        /// WriteMacro updates in ProfileData only, are not live bytes and are left out, as in OK.
         /// </summary>
         private void CancelB_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            for (int i = 0; this.BProfileData.Length > i; i++)
+            for (int i = 0; 128 > i; i++)
             {
                 if (this.BProfileData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {
@@ -1222,17 +1239,17 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                 int b;
                 // Sends 46 + MacroData[3] bytes, one per report, so the loaded file must hold at
-                // least that many bytes. Each device address is 1024 + ButtonNum × (NowProfile +
-                // 1) × 256 + b, sent low byte then high. E.g. ButtonNum 2, profile 0, b 5: 1024 +
-                // 512 + 5 = 1541 → 5, 6.
+                // least that many bytes. Each device address is 1024 + (NowProfile × 12 +
+                // ButtonNum) × 256 + b, the block WL10MGetMacro reads, sent low byte then high.
+                // E.g. ButtonNum 2, profile 1, b 5: 1024 + 14 × 256 + 5 = 4613 → 5, 18.
                 for (b = 0; 46 + this.MacroData[3] > b; b++)
                 {
                     Functions.SetFeature(new Byte[]
                     {
                             0,
                             222,
-                            (byte)((1024 + this.ButtonNum *(Define.NowProfile + 1) *256 + b) %256),
-                            (byte)((1024 + this.ButtonNum *(Define.NowProfile + 1) *256 + b) /256),
+                            (byte)((1024 + (Define.NowProfile * 12 + this.ButtonNum) *256 + b) %256),
+                            (byte)((1024 + (Define.NowProfile * 12 + this.ButtonNum) *256 + b) /256),
                             this.MacroData[b],
                             0
                     },Define.MouseDevice,9u);
@@ -2319,11 +2336,12 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// The LevelSetting dialog gets the working copy. On a true result both arrays are reloaded
         /// from the shared ProfileData, discarding unapplied edits here. initData runs in either
         /// case and rebuilds the UI. LevelSet stays in a field so Window_Activated and
-        /// Window_Closing can reach it.
+        /// Window_Closing can reach it; owned by this window, it also gets the profile and level
+        /// messages WndProc passes to the first owned window.
         /// </summary>
         private void Level_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            this.LevelSet = new LevelSetting(this.BProfileData);
+            this.LevelSet = new LevelSetting(this.BProfileData) { Owner = this };
             this.LevelSet.ShowDialog();
             // Reading .Value assumes the dialog set a result.
             if (this.LevelSet.DialogResult.Value)
@@ -2416,9 +2434,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         {
             if (this.MAssign.SelectedIndex > -1)
             {
-                // The file path is rebuilt from Content, so it must stay the relative,
-                // extension-less name set in ListMacro.
-                this.MacroData = File.ReadAllBytes(Define.MacroFolder + ((ComboBoxItem)this.MAssign.Items[this.MAssign.SelectedIndex]).Content + ".mac");
+                // The file path is rebuilt from ToolTip, the relative, extension-less full name
+                // set in ListMacro.
+                this.MacroData = File.ReadAllBytes(Define.MacroFolder + ((ComboBoxItem)this.MAssign.Items[this.MAssign.SelectedIndex]).ToolTip + ".mac");
                 this.MRepeat.IsEnabled = true;
                 this.MRepeat.SelectedIndex = -1;
             }

@@ -825,9 +825,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         }
 
         /// <summary>
-        /// Sends every byte of the dialog copy that differs from the shared buffer, then the
-        /// lift-off and level commands, and closes with DialogResult false. The shared buffer and
-        /// the profile caches are left unchanged.
+        /// Sends back the shared buffer's value of every byte where the dialog copy differs from
+        /// it, then the lift-off and level commands from the shared buffer, so live edits made by
+        /// Apply are undone, and closes with DialogResult false. The shared buffer and the
+        /// profile caches are left unchanged.
         /// </summary>
         private void CancelB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
@@ -841,13 +842,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     MainPage.Functions.SetFeature(new byte[9]{
                         0x00,0xC4,0x0F,0x00,
                         (byte)i,
-                        this.BProfileData[i],0x00,0x00,0x00
+                        EEPROM.EEPROMAddress.ProfileData[i],0x00,0x00,0x00
                         }, MainPage.Define.MouseDevice, 9);
                 }
             }
 
             // Lift-off report: 0x00, 0xC5, 0x00, 0x2E, followed by the low hex digit of byte 1.
-            string miscellaneous = string.Format("{0:X2}", this.BProfileData[1]).Substring(1, 1);
+            string miscellaneous = string.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[1]).Substring(1, 1);
             MainPage.Functions.SetFeature(new byte[9]{
                         0x00,0xC5,0x00,0x2E,
                         Convert.ToByte(miscellaneous,16),0x00,0x00,0x00,0x00
@@ -855,7 +856,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
             // Here the whole low hex digit of byte 2, bits 3..0, is sent, while OK and Apply send
             // only bits 1..0.
-            miscellaneous = string.Format("{0:X2}", this.BProfileData[2]).Substring(1, 1);
+            miscellaneous = string.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[2]).Substring(1, 1);
             MainPage.Functions.SetFeature(new byte[9]{
                         0x00,0xC4,0x0F,0x01,
                         Convert.ToByte(miscellaneous,16),0x00,0x00,0x00,0x00
@@ -1361,8 +1362,21 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             }
         }
 
+        /// <summary>
+        /// The inverse of initData's lift-off read: the slider value, 5 to 15, becomes the low hex
+        /// digit of byte 1 and the high digit is kept, e.g. 0x3A with 12 gives 0x3C. OK and Apply
+        /// send that digit in the 0xC5 report.
+        /// </summary>
         private void LiftOFFSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            // The slider's minimum is applied during InitializeComponent, before initData creates
+            // the array and before ApplyB exists.
+            if (this.BProfileData != null)
+            {
+                this.LiftOFFSlider.Value = Convert.ToInt16(this.LiftOFFSlider.Value);
+                this.BProfileData[1] = Convert.ToByte(string.Format("{0:X2}", this.BProfileData[1]).Substring(0, 1) + string.Format("{0:X1}", (int)this.LiftOFFSlider.Value), 16);
+                this.ApplyB.IsEnabled = true;
+            }
         }
 
         /// <summary>

@@ -232,10 +232,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
         void initData(byte[] Profile)
         {
-            // Each profile takes 256 bytes of the array, so profile 2 has its lighting bytes at
-            // 523..530. Profile must hold at least BaseAddress + 19 bytes, or the reads below
-            // throw.
-            BaseAddress = 256 * MainPage.Define.NowProfile;
+            // The array holds only the current profile's block at 0..127, so its lighting bytes
+            // are at 11..18 whatever the profile number. Profile must hold at least 19 bytes.
+            BaseAddress = 0;
             // Data is the working copy that edits change and the preview timer reads; Profile
             // itself is not written.
             Data = new byte[Profile.Length];
@@ -263,7 +262,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     WheelB.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, Data[12 + BaseAddress], Data[13 + BaseAddress], Data[14 + BaseAddress]));
                     break;
                 case 0x04:
-                    MainPage.LabelSet.BackGround(Wheel, new Uri("pack://application:,,,/Resources/L10MAIR/WheelSP.png", UriKind.Absolute));
+                    MainPage.LabelSet.BackGround(Wheel, new Uri("pack://application:,,,/Resources/L10MAIR/WheelSP.png", UriKind.Absolute), Color1);
                     break;
             }
 
@@ -284,7 +283,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     LeftB.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, Data[16 + BaseAddress], Data[17 + BaseAddress], Data[18 + BaseAddress]));
                     break;
                 case 0x04:
-                    MainPage.LabelSet.BackGround(Left, new Uri("pack://application:,,,/Resources/L10MAIR/LeftSP.png", UriKind.Absolute));
+                    MainPage.LabelSet.BackGround(Left, new Uri("pack://application:,,,/Resources/L10MAIR/LeftSP.png", UriKind.Absolute), Color1);
                     break;
             }
             //工作模式設定:Off, Static, Pulse, Spectrum
@@ -349,7 +348,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     PulseR.IsChecked = true;
                     break;
                 case 0x04:
-                    MainPage.LabelSet.BackGround(Wheel, new Uri("pack://application:,,,/Resources/L10MAIR/WheelSP.png", UriKind.Absolute));
+                    MainPage.LabelSet.BackGround(Wheel, new Uri("pack://application:,,,/Resources/L10MAIR/WheelSP.png", UriKind.Absolute), Color1);
                     SpeedSlider.Value = Convert.ToByte(string.Format("{0:X2}", Data[11 + BaseAddress + 0]).Substring(0, 1), 16);
                     SpectrumR.IsChecked = true;
                     break;
@@ -380,7 +379,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     RGBText.Text = string.Format("{0:X2}", Data[16 + BaseAddress]) + string.Format("{0:X2}", Data[17 + BaseAddress]) + string.Format("{0:X2}", Data[18 + BaseAddress]);
                     break;
                 case 0x02:
-                    SpeedSlider.Value = Convert.ToByte(string.Format("{0:X2}", Data[11 + BaseAddress + 0]).Substring(0, 1), 16);
+                    SpeedSlider.Value = Convert.ToByte(string.Format("{0:X2}", Data[15 + BaseAddress + 0]).Substring(0, 1), 16);
                     Left.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, Data[16 + BaseAddress], Data[17 + BaseAddress], Data[18 + BaseAddress]));
                     LeftB.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, Data[16 + BaseAddress], Data[17 + BaseAddress], Data[18 + BaseAddress]));
                     if (SpeedSlider.Value > 8) Sec.Content = SpeedSlider.Value + 4;
@@ -391,8 +390,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     PulseR.IsChecked = true;
                     break;
                 case 0x04:
-                    MainPage.LabelSet.BackGround(Left, new Uri("pack://application:,,,/Resources/L10MAIR/LeftSP.png", UriKind.Absolute));
-                    SpeedSlider.Value = Convert.ToByte(string.Format("{0:X2}", Data[11 + BaseAddress + 0]).Substring(0, 1), 16);
+                    MainPage.LabelSet.BackGround(Left, new Uri("pack://application:,,,/Resources/L10MAIR/LeftSP.png", UriKind.Absolute), Color1);
+                    SpeedSlider.Value = Convert.ToByte(string.Format("{0:X2}", Data[15 + BaseAddress + 0]).Substring(0, 1), 16);
                     SpectrumR.IsChecked = true;
                     break;
                 default:
@@ -447,8 +446,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             Label TL = (Label)sender;
             if (TL.Name == "OK")
             {
-                // Copies the whole working array, every profile in it, into the stored profile
-                // data. The mouse already holds these values from the live updates.
+                // Copies the whole working array into the stored profile data. The mouse already
+                // holds these values from the live updates.
                 for (int i = 0; i < Data.Length; i++) EEPROM.EEPROMAddress.ProfileData[i] = Data[i];
                 for (int j = 11; j < 18; j++)
                     MainPage.Functions.SetFeature(new byte[] { 0x00, 0xC4, 0x0F, 0x00, (byte)j, Data[j + BaseAddress] }, MainPage.Define.MouseDevice, 9);
@@ -502,7 +501,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     else if (LeftB.IsChecked == true)
                     {
-                        Data[11 + BaseAddress] = Convert.ToByte(string.Format("{0:X1}", (int)(SpeedSlider.Value)) + string.Format("{0:X2}", Data[BaseAddress + 11]).Substring(1, 1), 16);
+                        Data[15 + BaseAddress] = Convert.ToByte(string.Format("{0:X1}", (int)(SpeedSlider.Value)) + string.Format("{0:X2}", Data[BaseAddress + 15]).Substring(1, 1), 16);
                         initLeft();
                     }
                 }
@@ -515,7 +514,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     else if (LeftB.IsChecked == true)
                     {
-                        Data[11 + BaseAddress] = Convert.ToByte(string.Format("{0:X1}", (int)(SpeedSlider.Value)) + string.Format("{0:X2}", Data[BaseAddress + 11]).Substring(1, 1), 16);
+                        Data[15 + BaseAddress] = Convert.ToByte(string.Format("{0:X1}", (int)(SpeedSlider.Value)) + string.Format("{0:X2}", Data[BaseAddress + 15]).Substring(1, 1), 16);
                         initLeft();
                     }
                 }

@@ -144,7 +144,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     // byte 6, so "NewMacro01" takes 20 bytes.
                     byte[] FileNameb = Encoding.Unicode.GetBytes(FileName + FileCount);
                     byte[] FileNameI = new byte[47];
-                    FileNameI[0] = (byte)(FileNameb.Length * 2);
+                    FileNameI[0] = (byte)FileNameb.Length;
                     for (int i = 1; FileNameb.Length + 1 > i; i++) { FileNameI[i] = FileNameb[i - 1]; }
                     for (int i = 0; 46 > i; i++) { File[i + 5] = FileNameI[i]; }
                     for (int i = 0; File.Length > i; i++) { writer.BaseStream.WriteByte(File[i]); }
@@ -403,7 +403,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 // Byte 5 holds the name's UTF-16 byte count, and the name follows from byte 6.
                 MacroData[5] = (byte)(MacNameStr.Length);
                 for (int i = 0; MacNameStr.Length > i; i++) { MacroData[6 + i] = MacNameStr[i]; }
-                File.WriteAllBytes(MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).Content + ".mac", MacroData);
+                File.WriteAllBytes(MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).ToolTip + ".mac", MacroData);
             }
             this.DialogResult = true;
         }
@@ -415,7 +415,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 byte[] MacNameStr = Encoding.Unicode.GetBytes(MacTextBox.Text);
                 MacroData[5] = (byte)(MacNameStr.Length);
                 for (int i = 0; MacNameStr.Length > i; i++) { MacroData[6 + i] = MacNameStr[i]; }
-                File.WriteAllBytes(MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).Content + ".mac", MacroData);
+                File.WriteAllBytes(MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).ToolTip + ".mac", MacroData);
                 ApplyB.IsEnabled = false;
             }
         }
@@ -435,7 +435,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 MacroData[5] = (byte)(MacNameStr.Length);
                 for (int i = 0; MacNameStr.Length > i; i++) { MacroData[6 + i] = MacNameStr[i]; }
                 File.WriteAllBytes(MainPage.Define.MacroFolder + MacTextBox.Text + ".mac", MacroData);
-                string OldFile = MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).Content + ".mac";
+                string OldFile = MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).ToolTip + ".mac";
                 if (!string.Equals(OldFile, MainPage.Define.MacroFolder + MacTextBox.Text + ".mac", StringComparison.OrdinalIgnoreCase))
                 { File.Delete(OldFile); }
 
@@ -586,7 +586,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 Item = (ComboBoxItem)MacroList.Items[MacroList.SelectedIndex];
                 try
                 {
-                    CopyFile(MacroList + Item.ToolTip.ToString().Remove(Item.ToolTip.ToString().IndexOf("_")), 1, ".mac");
+                    CopyFile(MainPage.Define.MacroFolder + Item.ToolTip.ToString().Remove(Item.ToolTip.ToString().IndexOf("_")), 1, ".mac");
                 }
                 catch (SystemException)
                 {
@@ -615,7 +615,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     Item = (ComboBoxItem)MacroList.Items[MacroList.SelectedIndex];
                     MacTextBox.Text = Item.Content.ToString();
                     MacTextBox.ToolTip = Item.Content.ToString();
-                    MacroData = File.ReadAllBytes(MainPage.Define.MacroFolder + Item.Content + ".mac");//讀取資料
+                    MacroData = File.ReadAllBytes(MainPage.Define.MacroFolder + Item.ToolTip + ".mac");//讀取資料
                     MainPage.Macro.Macrox Mx = new MainPage.Macro.Macrox();
 
                     for (int i = 0; (MacroData[3] + (MacroData[4] * 256)) / 4 > i; i++)

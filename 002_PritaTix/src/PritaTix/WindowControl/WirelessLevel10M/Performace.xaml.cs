@@ -812,11 +812,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             {
                 if (BProfileData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {
-                    MainPage.Functions.SetFeature(new byte[] { (byte)0x00, 0xc4, 0x0f, (byte)0x00, (byte)i, BProfileData[i] }, MainPage.Define.MouseDevice, (uint)9);
+                    MainPage.Functions.SetFeature(new byte[] { (byte)0x00, 0xc4, 0x0f, (byte)0x00, (byte)i, EEPROM.EEPROMAddress.ProfileData[i] }, MainPage.Define.MouseDevice, (uint)9);
                 }
             }
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc5, (byte)0x00, (byte)0x2e, Convert.ToByte(String.Format("{0:X2}", BProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, (uint)9);
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc4, (byte)0x0f, (byte)0x01, (byte)(Convert.ToByte(String.Format("{0:X2}", BProfileData[2]).Substring(1, 1), 16)) }, MainPage.Define.MouseDevice, (uint)9);
+            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc5, (byte)0x00, (byte)0x2e, Convert.ToByte(String.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, (uint)9);
+            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc4, (byte)0x0f, (byte)0x01, (byte)(Convert.ToByte(String.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[2]).Substring(1, 1), 16)) }, MainPage.Define.MouseDevice, (uint)9);
             // Setting DialogResult closes the dialog and makes ShowDialog return false.
             DialogResult = false;
         }

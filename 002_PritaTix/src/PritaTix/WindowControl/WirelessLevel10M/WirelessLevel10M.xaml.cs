@@ -139,8 +139,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             Directory.CreateDirectory(MainPage.Define.MacroFolder);
 
             // The profile number is the low hex digit of data[5]. Example: 0x23 formats as "23",
-            // Substring(1, 1) is "3", giving 3; the high digit is ignored. It goes only into
-            // MainPage.Define.NowProfile, not into this window's NowProfile.
+            // Substring(1, 1) is "3", giving 3; the high digit is ignored. It goes into
+            // MainPage.Define.NowProfile, which Window_Loaded starts this window on. The reply is
+            // to request 0xdf 0x19, the one LIMG_Tick uses.
+            MainPage.Functions.SetFeature(new byte[] { 0, 0xdf, 0x19, 0, 0 }, MainPage.Define.MouseDevice, 9);
             var data = MainPage.Functions.GetFeature(0, MainPage.Define.MouseDevice, 9);
             //check profile#
             MainPage.Define.NowProfile =
@@ -264,7 +266,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         }
 
         /// <summary>
-        /// Same as ListProfile(), but selects the item whose Content equals SelectName.
+        /// Same as ListProfile(), but selects the item whose ToolTip, the full name, equals
+        /// SelectName.
         /// </summary>
         private void ListProfile(String SelectName) //List the all file in list
         {
@@ -300,7 +303,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
             for (var i = 0; ProfileList.Items.Count > i; i++)
             {
-                if (((ComboBoxItem)ProfileList.Items[i]).Content.ToString() == SelectName)
+                if (((ComboBoxItem)ProfileList.Items[i]).ToolTip.ToString() == SelectName)
                 {
                     ProfileList.SelectedIndex = i;
                     break;
@@ -359,11 +362,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         {
             #region Click Mode
 
-            // BattleB's handler is detached so showing a battle-mode profile neither prompts nor
-            // writes. NormalB keeps its handler: when NormalB goes from unchecked to checked here,
-            // BattleB_Checked sends the normal-mode bytes to the device and enables Apply.
+            // Both handlers are detached so showing a profile neither prompts nor rewrites its
+            // lighting bytes 11 and 15 with the normal-mode values.
             if (EEPROM.EEPROMAddress.ProfileData[11] == 3) { BattleB.Checked -= BattleB_Checked; BattleB.IsChecked = true; BattleB.Checked += BattleB_Checked; }
-            else NormalB.IsChecked = true;
+            else { NormalB.Checked -= BattleB_Checked; NormalB.IsChecked = true; NormalB.Checked += BattleB_Checked; }
 
             #endregion
 
@@ -1173,10 +1175,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 var Temp = string.Format("{0:X6}", (int) lParam);
                 switch ((int) wParam)
                 {
-                    // 0xa1c3: profile number reported in lParam. Only a change from this window's
+                    // 0xa203: profile number reported in lParam. Only a change from this window's
                     // profile has an effect: the radios are updated, then the new profile is
                     // loaded.
-                    case 0xa1c3:
+                    case 0xa203:
                         Cursor = Cursors.Wait;
                         MainPage.Define.NowProfile = Convert.ToByte(Temp.Substring(2, 2), 16);
                         if (NowProfile != MainPage.Define.NowProfile)
@@ -1226,11 +1228,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         Cursor = null;
                         break;
 
-                    // 0xa2c3: a value 0 to 3 replaces the two low bits of ProfileData[2] and keeps
+                    // 0xa303: a value 0 to 3 replaces the two low bits of ProfileData[2] and keeps
                     // the upper six. Example: ProfileData[2] = 0xA5 (10100101) and value 2 give
                     // 10100110 = 0xA6. Other values leave the byte as it is. Nothing is sent to
                     // the device and Apply is not enabled.
-                    case 0xa2c3:
+                    case 0xa303:
                         // Convert.ToString drops leading zeros, so the text is padded to eight
                         // digits and Substring(0, 6) always takes the upper six bits.
                         var loadPF = Convert.ToString(EEPROM.EEPROMAddress.ProfileData[2], 2);
@@ -1270,8 +1272,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 {
                     switch ((int)wParam)
                     {
-                        case 0xa1c3:
-                        case 0xa2c3:
+                        case 0xa203:
+                        case 0xa303:
                             MainPage.NativeMethods.PostMessage(
                                 new System.Windows.Interop.WindowInteropHelper(OwnedWindows[0]).Handle, 0xFF, wParam,
                                 lParam);
@@ -1310,8 +1312,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 new System.Windows.Interop.WindowInteropHelper(this).Handle);
 
             ListProfile(); //List all profile file
-            // NowProfile is still 0 here, so Profile1B is checked; its Checked event runs
-            // Profile1B_Checked, which sends the switch and starts the first device read.
+            // Starts on the profile the constructor read from the device: its radio is checked,
+            // and its Checked event runs Profile1B_Checked, which sends the (same) profile number
+            // and starts the first device read.
+            NowProfile = MainPage.Define.NowProfile;
             switchProfile();
         }
 
@@ -1451,51 +1455,51 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             if (((Label) sender).Content.ToString() == MainPage.Language.Text001)
             {
                 var ComboNumber = 0;
-                // Counts buttons whose first two assignment bytes are both 1, read 256 * profile
-                // past each button's base index. If exactly one matches, clicking a button showing
-                // Text001 gives warning Text101 and the editor does not open.
-                if (EEPROM.EEPROMAddress.ProfileData[B1Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B1Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                // Counts buttons whose first two assignment bytes are both 1, read at each button's
+                // base index of the current profile's block. If exactly one matches, clicking a
+                // button showing Text001 gives warning Text101 and the editor does not open.
+                if (EEPROM.EEPROMAddress.ProfileData[B1Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B1Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B2Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B2Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B2Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B2Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B3Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B3Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B3Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B3Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B4Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B4Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B4Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B4Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B5Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B5Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B5Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B5Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B6Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B6Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B6Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B6Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B7Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B7Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B7Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B7Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B8Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B8Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B8Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B8Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
-                if (EEPROM.EEPROMAddress.ProfileData[B9Byte[0] + 256*MainPage.Define.NowProfile] == 1 &&
-                    EEPROM.EEPROMAddress.ProfileData[B9Byte[1] + 256*MainPage.Define.NowProfile] == 1)
+                if (EEPROM.EEPROMAddress.ProfileData[B9Byte[0]] == 1 &&
+                    EEPROM.EEPROMAddress.ProfileData[B9Byte[1]] == 1)
                 {
                     ComboNumber++;
                 }
@@ -2043,6 +2047,26 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     EEPROM.EEPROMAddress.ProfileData[2432]
                 }, MainPage.Define.MouseDevice, 9);
 
+            // savemacro (a .pf loaded or imported) also sends each macro button's (type 6) block
+            // from its copy at 128 + 256 * button to the device block at 1024 + 256 * (12 *
+            // profile + button), 46 + step bytes as ButtonAssBackGround.WriteMacro does. A copy
+            // with repeat byte 0 holds no macro (blocks are not read from the device) and is left.
+            if (savemacro)
+            {
+                for (var b = 0; 9 > b; b++)
+                {
+                    var m = 128 + 256*b;
+                    if (EEPROM.EEPROMAddress.ProfileData[19 + 5*b] != 6 || EEPROM.EEPROMAddress.ProfileData[m] == 0) continue;
+                    for (i = 0; 46 + EEPROM.EEPROMAddress.ProfileData[m + 3] > i; i++)
+                    {
+                        var a = 1024 + 256*(12*NowProfile + b) + i;
+                        MainPage.Functions.SetFeature(new[] {(byte) 0, (byte) 0xde, (byte) (a%0x100), (byte) (a/0x100), EEPROM.EEPROMAddress.ProfileData[m + i], (byte) 0}, MainPage.Define.MouseDevice, 9);
+                        MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
+                    }
+                }
+                MainPage.Functions.SetFeature(new byte[] {0, 0xc4, 0x02, 0, 0}, MainPage.Define.MouseDevice, 9);
+            }
+
             // Keeps the cache of the current profile in step with the buffer, so switching away
             // and back restores these edits. A profile never read in this window has a null cache
             // and is skipped.
@@ -2112,7 +2136,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             }
 
             // With no list selection the file is named after ProTextBox; otherwise it overwrites
-            // the selected item's file, named from the item Content.
+            // the selected item's file, named from the item ToolTip (the full name).
             if (ProfileList.SelectedIndex < 0)
                 File.WriteAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf",
                     EEPROM.EEPROMAddress.ProfileData);
@@ -2120,7 +2144,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             else
                 File.WriteAllBytes(
                     MainPage.Define.ProfileFolder +
-                    ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).Content + ".pf",
+                    ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip + ".pf",
                     EEPROM.EEPROMAddress.ProfileData);
 
             // Sent after every save and followed by a 500 ms wait; Profile1BT_Checked and
@@ -2168,9 +2192,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     else
                     {
-                        // Declining re-checks NormalB, which re-enters this handler and sends the
-                        // normal-mode bytes.
-                        NormalB.IsChecked = true;
+                        // Declining re-checks NormalB with its handler detached, so the lighting
+                        // bytes keep the values they had.
+                        NormalB.Checked -= BattleB_Checked; NormalB.IsChecked = true; NormalB.Checked += BattleB_Checked;
                     }
                 }
             }
@@ -2519,7 +2543,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             {
                 var Upload =
                     File.ReadAllBytes(MainPage.Define.ProfileFolder +
-                                      ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).Content + ".pf");
+                                      ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip + ".pf");
                 for (var i = 0; 128 > i; i++)
                 {
                     Upload[i] = EEPROM.EEPROMAddress.ProfileData[i];
@@ -2615,17 +2639,16 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     // to 46 bytes (23 characters), longer ones throw IndexOutOfRangeException,
                     // which is not caught.
                     var Newup = new byte[47];
-                    Newup[0] = (byte) (Temp.Length*2);
+                    Newup[0] = (byte) Temp.Length;
                     for (var i = 1; Temp.Length + 1 > i; i++)
                     {
                         Newup[i] = Temp[i - 1];
                     }
-                    // Copies the first 46 header bytes into the template at 87 to 132 and 134 to
-                    // 179, so the template must be at least 180 bytes long.
+                    // Copies the first 46 header bytes into the template at 81 to 126: the byte
+                    // count at 81 and the name from 82, where LIMG_Tick reads them.
                     for (var i = 0; 46 > i; i++)
                     {
-                        File[i + 134] = Newup[i];
-                        File[i + 87] = Newup[i];
+                        File[i + 81] = Newup[i];
                     }
                     for (var i = 0; File.Length > i; i++)
                     {
@@ -2681,7 +2704,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     // Reads the old file and replaces only its 128-byte block with the buffer.
                     var Upload =
                         File.ReadAllBytes(MainPage.Define.ProfileFolder +
-                                          ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).Content +
+                                          ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip +
                                           ".pf"); //Read the profile make a temporary memory
 
                     for (var i = 0; 128 > i; i++)
@@ -2689,7 +2712,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     File.WriteAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf",
                         Upload); //Create a new file with old memory           
                     File.Delete(MainPage.Define.ProfileFolder +
-                                ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).Content +
+                                ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip +
                                 ".pf"); //Delete old file           
                     // Clearing the selection makes WriteProfileData below save under
                     // ProTextBox.Text, the new name. The SelectionChanged this raises sees index
@@ -2764,13 +2787,14 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     ProfileList.ToolTip = ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).Content; //Get the name in list
                     ProTextBox.Text = ProfileList.ToolTip.ToString(); //Send the name to TextBox
                     ProTextBox.ToolTip = ProfileList.ToolTip.ToString(); //Send the name to TextBox
-                    // The name comes from the item Content, the SmallerString text, not the
-                    // ToolTip.
-                    Temp = File.ReadAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf");
+                    // The shown name is the item Content, the SmallerString text; the file is
+                    // read by the item ToolTip, the full name.
+                    Temp = File.ReadAllBytes(MainPage.Define.ProfileFolder + ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip + ".pf");
                     //Find the vaild profile and read bytes are to temporary memory
                 }
                 catch (Exception)
                 {
+                    System.Windows.Input.Mouse.OverrideCursor = Cursors.Arrow;
                     return;
                 }
 
