@@ -82,7 +82,8 @@ namespace MainPage
         /// Reads a button's 41-byte macro block: a length byte plus 40 name bytes, up to 20 UTF-16
         /// characters. It reads from the device only while that profile's data is still null, and
         /// otherwise from the cached ProfileData. The name goes to [0], and the repeat mode, byte 0
-        /// of the block five bytes before the length, to [1] as a number.
+        /// of the block five bytes before the length, to [1] as a number. A device read that gets
+        /// no reply in 300 tries returns an empty name.
         /// </summary>
         internal static string[] WL10MGetMacro(int NowProfile, int ButtonNum) // Get Macro Name.
         {
@@ -91,6 +92,7 @@ namespace MainPage
 
             byte[] ReadData = new byte[41];
             byte ReadStatus = 0;
+            int Tries = 0;
             // A profile outside 0..4 matches none of these and takes the cached branch.
             if((NowProfile == 0 && EEPROM.EEPROMAddress.Profile1Data == null) ||
                 (NowProfile == 1 && EEPROM.EEPROMAddress.Profile2Data == null) ||
@@ -109,17 +111,31 @@ namespace MainPage
                     SetFeature(new byte[5] { 0, 0xDF, (byte)((1029 + (((NowProfile * 12) + ButtonNum) * 0x100) + ReadOffset) % 0x100), (byte)((1029 + (((NowProfile * 12) + ButtonNum) * 0x100) + ReadOffset) / 0x100), 0 }, Define.MouseDevice, 9);// 1029
                     byte[] TempReadData = L10MGetFeature(0, Define.MouseDevice, 9);
                     // Only replies tagged 0xB0 in byte 1 hold data; any other reply is requested
-                    // again.
+                    // again, up to 300 tries for one address as in the other reads.
+                    if (TempReadData[1] != 0xb0 && ++Tries == 300) ReadStatus = 2;
                     if (TempReadData[1] != 0xb0 && ReadStatus != 2) continue;
                     if (ReadStatus == 2) return Macro;
                     // The data byte sits at index 5 of the reply.
                     ReadData[ReadOffset] = TempReadData[5];
                     ReadOffset++;
+                    Tries = 0;
                 }
-                // The repeat mode sits at 1024 + (NowProfile * 12 + ButtonNum) * 0x100 and is kept
-                // at 0x80 + ButtonNum * 0x100, where WriteMacro mirrors it.
-                SetFeature(new byte[5] { 0, 0xDF, 0, (byte)((1024 + (((NowProfile * 12) + ButtonNum) * 0x100)) / 0x100), 0 }, Define.MouseDevice, 9);
-                EEPROM.EEPROMAddress.ProfileData[0x80 + (ButtonNum * 0x100)] = L10MGetFeature(0, Define.MouseDevice, 9)[5];
+                // The repeat mode and count, bytes 0 and 1 of the block at 1024 + (NowProfile * 12
+                // + ButtonNum) * 0x100, are kept at 0x80 and 0x81 + ButtonNum * 0x100, where
+                // WriteMacro mirrors them.
+                for (int i = 0; i < 2; i++)
+                {
+                    byte[] TempReadData;
+                    do
+                    {
+                        SetFeature(new byte[5] { 0, 0xDF, (byte)i, (byte)((1024 + (((NowProfile * 12) + ButtonNum) * 0x100)) / 0x100), 0 }, Define.MouseDevice, 9);
+                        TempReadData = L10MGetFeature(0, Define.MouseDevice, 9);
+                    } while (TempReadData[1] != 0xb0 && ++Tries != 300);
+                    if (TempReadData[1] != 0xb0) return Macro;
+                    EEPROM.EEPROMAddress.ProfileData[0x80 + i + (ButtonNum * 0x100)] = TempReadData[5];
+                    EEPROM.EEPROMAddress.ProfileDataTemp[0x80 + i + (ButtonNum * 0x100)] = TempReadData[5];
+                    Tries = 0;
+                }
                 // The cache offset depends only on ButtonNum: 0x85 + ButtonNum * 0x100 + i. Button
                 // 2 therefore fills 0x285..0x2AD in both ProfileData and ProfileDataTemp.
                 switch (NowProfile)

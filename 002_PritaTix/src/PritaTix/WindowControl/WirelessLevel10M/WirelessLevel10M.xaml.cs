@@ -96,6 +96,12 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         private int Conuter;
 
         /// <summary>
+        /// lParam of a 0xa203 whose profile is being read; LIMG_Tick forwards it to the first owned
+        /// window once the read is done.
+        /// </summary>
+        private IntPtr? ProfileMessage;
+
+        /// <summary>
         /// Sets the shared model paths, allocates the profile buffers, reads the current profile
         /// and the profile on/off mask from the device, and shows the mask on the five checkboxes.
         /// data[5] of each reply is read with no length check.
@@ -684,6 +690,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 }
                 #endregion
 
+                if (ProfileMessage != null && OwnedWindows.Count > 0)
+                {
+                    MainPage.NativeMethods.PostMessage(
+                        new System.Windows.Interop.WindowInteropHelper(OwnedWindows[0]).Handle, 0xFF, (IntPtr)0xa203,
+                        ProfileMessage.Value);
+                }
+                ProfileMessage = null;
             }
             // Reached on every tick where the worker is not running, including the success path,
             // so a fresh load leaves nothing pending.
@@ -743,9 +756,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     if (EEPROM.EEPROMAddress.Profile1Data == null)
                     {
                         byte[] data;
-                        // Reads the 128-byte block four bytes at a time. Only indexes 0 to 127 and
-                        // the last index (2432) of ProfileData come from the device; the rest of
-                        // the buffer keeps whatever it held before.
+                        // Reads the 128-byte block four bytes at a time. Indexes 0 to 127 and the
+                        // last index (2432) of ProfileData come from the device here; the macro
+                        // copies between them are cleared below.
                         for (var i = 0; 128 > i; i += 4)
                         {
                             var Temp = 0;
@@ -808,17 +821,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
                         EEPROM.EEPROMAddress.ProfileDataTemp[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
 
-                        // The cache is created only after every read succeeded. It receives the
-                        // 128-byte block and the last byte; indexes 128 to 2431 stay zero in the
-                        // cache, and a later visit that restores from it copies those zeros into
-                        // ProfileData too.
-                        EEPROM.EEPROMAddress.Profile1Data = new byte[Plength];
-                        for (var i = 0; 128 > i; i++)
-                        {
-                            EEPROM.EEPROMAddress.Profile1Data[i] = EEPROM.EEPROMAddress.ProfileData[i];
-                        }
-                        EEPROM.EEPROMAddress.Profile1Data[EEPROM.EEPROMAddress.ProfileData.Length - 1] =
-                            EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1];
+                        // The macro copies (128 to 2431) of another profile or file are cleared:
+                        // the LoadKey calls below read this profile's macro names and repeat
+                        // modes into them, and the cache is created after those.
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileData, 128, Plength - 129);
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileDataTemp, 128, Plength - 129);
                     }
                     else
                     {
@@ -885,13 +892,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
                         EEPROM.EEPROMAddress.ProfileDataTemp[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
 
-                        EEPROM.EEPROMAddress.Profile2Data = new byte[Plength];
-                        for (var i = 0; 128 > i; i++)
-                        {
-                            EEPROM.EEPROMAddress.Profile2Data[i] = EEPROM.EEPROMAddress.ProfileData[i];
-                        }
-                        EEPROM.EEPROMAddress.Profile2Data[EEPROM.EEPROMAddress.ProfileData.Length - 1] =
-                            EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1];
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileData, 128, Plength - 129);
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileDataTemp, 128, Plength - 129);
                     }
                     else
                     {
@@ -953,13 +955,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
                         EEPROM.EEPROMAddress.ProfileDataTemp[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
 
-                        EEPROM.EEPROMAddress.Profile3Data = new byte[Plength];
-                        for (var i = 0; 128 > i; i++)
-                        {
-                            EEPROM.EEPROMAddress.Profile3Data[i] = EEPROM.EEPROMAddress.ProfileData[i];
-                        }
-                        EEPROM.EEPROMAddress.Profile3Data[EEPROM.EEPROMAddress.ProfileData.Length - 1] =
-                            EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1];
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileData, 128, Plength - 129);
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileDataTemp, 128, Plength - 129);
                     }
                     else
                     {
@@ -1020,13 +1017,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
                         EEPROM.EEPROMAddress.ProfileDataTemp[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
 
-                        EEPROM.EEPROMAddress.Profile4Data = new byte[Plength];
-                        for (var i = 0; 128 > i; i++)
-                        {
-                            EEPROM.EEPROMAddress.Profile4Data[i] = EEPROM.EEPROMAddress.ProfileData[i];
-                        }
-                        EEPROM.EEPROMAddress.Profile4Data[EEPROM.EEPROMAddress.ProfileData.Length - 1] =
-                            EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1];
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileData, 128, Plength - 129);
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileDataTemp, 128, Plength - 129);
                     }
                     else
                     {
@@ -1088,13 +1080,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
                         EEPROM.EEPROMAddress.ProfileDataTemp[EEPROM.EEPROMAddress.ProfileData.Length - 1] = data[5];
 
-                        EEPROM.EEPROMAddress.Profile5Data = new byte[Plength];
-                        for (var i = 0; 128 > i; i++)
-                        {
-                            EEPROM.EEPROMAddress.Profile5Data[i] = EEPROM.EEPROMAddress.ProfileData[i];
-                        }
-                        EEPROM.EEPROMAddress.Profile5Data[EEPROM.EEPROMAddress.ProfileData.Length - 1] =
-                            EEPROM.EEPROMAddress.ProfileData[EEPROM.EEPROMAddress.ProfileData.Length - 1];
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileData, 128, Plength - 129);
+                        Array.Clear(EEPROM.EEPROMAddress.ProfileDataTemp, 128, Plength - 129);
                     }
                     else
                     {
@@ -1160,6 +1147,26 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                             EEPROM.EEPROMAddress.ProfileData[B9Byte[3]],
                                             EEPROM.EEPROMAddress.ProfileData[B9Byte[4]],
                                             8, NowProfile);
+            // A profile read from the mouse gets its cache only now, after the LoadKey calls, and
+            // the cache keeps the whole buffer with the macro names and repeat modes they read.
+            switch (NowProfile)
+            {
+                case 0:
+                    EEPROM.EEPROMAddress.Profile1Data = EEPROM.EEPROMAddress.Profile1Data ?? (byte[])EEPROM.EEPROMAddress.ProfileData.Clone();
+                    break;
+                case 1:
+                    EEPROM.EEPROMAddress.Profile2Data = EEPROM.EEPROMAddress.Profile2Data ?? (byte[])EEPROM.EEPROMAddress.ProfileData.Clone();
+                    break;
+                case 2:
+                    EEPROM.EEPROMAddress.Profile3Data = EEPROM.EEPROMAddress.Profile3Data ?? (byte[])EEPROM.EEPROMAddress.ProfileData.Clone();
+                    break;
+                case 3:
+                    EEPROM.EEPROMAddress.Profile4Data = EEPROM.EEPROMAddress.Profile4Data ?? (byte[])EEPROM.EEPROMAddress.ProfileData.Clone();
+                    break;
+                case 4:
+                    EEPROM.EEPROMAddress.Profile5Data = EEPROM.EEPROMAddress.Profile5Data ?? (byte[])EEPROM.EEPROMAddress.ProfileData.Clone();
+                    break;
+            }
         }
 
         /// <summary>
@@ -1222,6 +1229,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             Profile5B.Checked += Profile1B_Checked;
                             // Loads the reported profile on the worker thread; LIMG_Tick
                             // re-enables the window when the thread stops.
+                            ProfileMessage = lParam;
                             ReadP();
                             LIMG.Start();
                         }
@@ -1267,12 +1275,12 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         break;
                 }
                 // Both events are forwarded to the first owned window, so an open settings dialog
-                // sees them as well.
+                // sees them as well; a 0xa203 that started a read only once LIMG_Tick has it.
                 if (OwnedWindows.Count > 0)
                 {
                     switch ((int)wParam)
                     {
-                        case 0xa203:
+                        case 0xa203 when ProfileMessage == null:
                         case 0xa303:
                             MainPage.NativeMethods.PostMessage(
                                 new System.Windows.Interop.WindowInteropHelper(OwnedWindows[0]).Handle, 0xFF, wParam,
@@ -2049,14 +2057,15 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
             // savemacro (a .pf loaded or imported) also sends each macro button's (type 6) block
             // from its copy at 128 + 256 * button to the device block at 1024 + 256 * (12 *
-            // profile + button), 46 + step bytes as ButtonAssBackGround.WriteMacro does. A copy
-            // with repeat byte 0 holds no macro (blocks are not read from the device) and is left.
+            // profile + button), 46 + step bytes as ButtonAssBackGround.WriteMacro does. Only a
+            // copy that holds a whole macro (byte 2 is 0x0A, as WriteMacro writes it) is sent, not
+            // one with only the name and repeat mode read from the mouse.
             if (savemacro)
             {
                 for (var b = 0; 9 > b; b++)
                 {
                     var m = 128 + 256*b;
-                    if (EEPROM.EEPROMAddress.ProfileData[19 + 5*b] != 6 || EEPROM.EEPROMAddress.ProfileData[m] == 0) continue;
+                    if (EEPROM.EEPROMAddress.ProfileData[19 + 5*b] != 6 || EEPROM.EEPROMAddress.ProfileData[m + 2] != 0x0A) continue;
                     for (i = 0; 46 + EEPROM.EEPROMAddress.ProfileData[m + 3] > i; i++)
                     {
                         var a = 1024 + 256*(12*NowProfile + b) + i;
