@@ -264,9 +264,9 @@ namespace PritaTix {
                 bool outdated = version[3] < 139 && version[3] >= 128 || version[3] < 9 || version[2] != 170;
                 if (outdated) {
                     // The dongle type is recorded whether or not the user accepts the update. Byte
-                    // 3 = 130 writes "2.4", 5 writes "5.8", and exactly 128 writes neither.
+                    // 3 from 128 on (130, for example) writes "2.4", and below 128 (5) "5.8".
                     RegistryKey wireless = OpenGamingMouseKey().CreateSubKey("Level 10 M Wireless");
-                    if (version[3] > 128 && version[2] == 170) {
+                    if (version[3] >= 128 && version[2] == 170) {
                         wireless.SetValue("WL10MDongleType", "2.4");
                     } else if (version[3] < 128 && version[2] == 170) {
                         wireless.SetValue("WL10MDongleType", "5.8");

@@ -289,8 +289,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         private IntPtr WndProc(IntPtr hwnd, int Msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             // 0xA203 reloads the sliders from ProfileData and passes the message on to the first
-            // owned window. 0xA303 is only passed on. handled is never set, so normal processing
-            // still goes on.
+            // owned window. 0xA303 takes the new level, ProfileData[2], into both copies and is
+            // passed on. handled is never set, so normal processing still goes on.
             if (Msg == 0xFF)
             {
                 switch((int)wParam)
@@ -305,6 +305,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         Cursor = null;
                         return IntPtr.Zero;
                     case 0xA303:
+                        BProfileData[2] = BProfileRawData[2] = EEPROM.EEPROMAddress.ProfileData[2];
                         if (OwnedWindows.Count > 0)
                         {
                             MainPage.NativeMethods.PostMessage(new WindowInteropHelper(OwnedWindows[0]).Handle, 0xFF,  wParam, lParam);
@@ -475,11 +476,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
         private void CancelB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            // Restores every byte from index 4 on that differs from ProfileData, sent with its
-            // own index as OK and Apply send it.
+            // Restores every byte from index 4 on where what was last applied differs from
+            // ProfileData, sent with its own index as OK and Apply send it.
             for (int I1 = 4; BProfileData.Length > I1; ++I1)
             {
-                if (BProfileData[I1] != EEPROM.EEPROMAddress.ProfileData[I1])
+                if (BProfileRawData[I1] != EEPROM.EEPROMAddress.ProfileData[I1])
                 {
                     BProfileData[I1] = EEPROM.EEPROMAddress.ProfileData[I1];
                     MainPage.Functions.SetFeature(new byte[] { 0, 0xC4, 0x0F, 0x00, (byte)I1, BProfileData[I1] }, MainPage.Define.MouseDevice, 9);

@@ -720,16 +720,29 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         try
                         {
                             // Stored repeat mode mapped to the MRepeat index: 5 → 0, 12 → 1, 7 →
-                            // 2, 4 → 3, anything else → 0. A non-numeric or missing [1] throws,
-                            // the catch swallows it, and MRepeat stays at -1.
+                            // 2, 4 → 3 with count 255 and 1 with any other count, anything else →
+                            // 0. A non-numeric or missing [1] throws, the catch swallows it, and
+                            // MRepeat stays at -1.
                             switch (Convert.ToInt32(kd10[1]))
                             {
                                 case 4:
                                     {
-                                        // MRepeat_SelectionChanged shows the MacroCount dialog for
-                                        // index 1 only when the window is active. During the
-                                        // constructor the dialog therefore does not open.
-                                        this.MRepeat.SelectedIndex = 3;
+                                        // The count is byte 1 of the block, kept after the mode.
+                                        // MRepeat_SelectionChanged would show the MacroCount
+                                        // dialog for index 1 while the window is active, so it is
+                                        // detached, and the mode and count read are kept in
+                                        // MacroData as index 1 writes them.
+                                        byte Count = EEPROM.EEPROMAddress.ProfileData[0x81 + 0x100 * this.ButtonNum];
+                                        if (Count == 255)
+                                        {
+                                            this.MRepeat.SelectedIndex = 3;
+                                            break;
+                                        }
+                                        this.MRepeat.SelectionChanged -= this.MRepeat_SelectionChanged;
+                                        this.MRepeat.SelectedIndex = 1;
+                                        this.MRepeat.SelectionChanged += this.MRepeat_SelectionChanged;
+                                        this.MacroData[0] = 4;
+                                        this.MacroData[1] = Count;
                                         break;
                                     }
                                 case 5:
@@ -908,8 +921,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             // lParam is formatted as six hex digits, and digits 2–3, the middle
                             // byte, pick the new low two bits of ProfileData[2]. E.g. lParam
                             // 0x000200 → "02" → "10", and 0xB5 (10110101) becomes 0xB6 (10110110).
-                            // Values above 3 leave the byte unchanged. BProfileData is not
-                            // touched.
+                            // Values above 3 leave the byte unchanged.
                             switch (Convert.ToInt16(lParam2.Substring(2, 2), 16))
                             {
                                 case 0:
@@ -933,6 +945,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                         break;
                                     }
                             }
+                            // Both copies take the new level, so OK and Apply do not send the old
+                            // one back.
+                            this.BProfileData[2] = this.BProfileRawData[2] = EEPROM.EEPROMAddress.ProfileData[2];
                             if (this.OwnedWindows.Count > 0)
                             {
                                 NativeMethods.PostMessage(new WindowInteropHelper(this.OwnedWindows[0]).Handle, 255, wParam, lParam);
@@ -951,10 +966,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 string DevInformation = Marshal.PtrToStringAnsi(m_hHIDDevice);
                 Marshal.FreeHGlobal(m_hHIDDevice);
                 // Key capture happens only when data[0][1] is 1 and the KRB radio button is
-                // checked. In every other state raw input is ignored.
+                // checked under the single-key function (index 2). In every other state raw input
+                // is ignored.
                 if (Convert.ToInt32(data[0][1]) == 1)
                 {
-                    if (this.KRB.IsChecked.Value)
+                    if (this.KRB.IsChecked.Value && this.Function.SelectedIndex == 2)
                     {
                         MainPage.Macro.initKeyDatax();
                         this.KeyData = MainPage.Macro.RecordMacro(hwnd, Msg, wParam, lParam);
@@ -1167,15 +1183,16 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
         /// <summary>
         /// Cancel returns the mouse to the shared ProfileData. Every byte of the 128-byte block
-        /// where the working copy differs is copied back and resent with the same 196/15/0 report
-        /// OK uses, e.g. byte 29 → {0,196,15,0,29,value}. The macro copies from 128 on, which
-        /// WriteMacro updates in ProfileData only, are not live bytes and are left out, as in OK.
+        /// where what Apply last sent differs is copied back and resent with the same 196/15/0
+        /// report OK uses, e.g. byte 29 → {0,196,15,0,29,value}. The macro copies from 128 on,
+        /// which WriteMacro updates in ProfileData only, are not live bytes and are left out, as in
+        /// OK.
         /// </summary>
         private void CancelB_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             for (int i = 0; 128 > i; i++)
             {
-                if (this.BProfileData[i] != EEPROM.EEPROMAddress.ProfileData[i])
+                if (this.BProfileRawData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {
                     this.BProfileData[i] = EEPROM.EEPROMAddress.ProfileData[i];
                     Functions.SetFeature(new byte[]

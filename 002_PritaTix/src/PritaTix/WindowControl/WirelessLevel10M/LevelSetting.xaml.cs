@@ -825,18 +825,18 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         }
 
         /// <summary>
-        /// Sends back the shared buffer's value of every byte where the dialog copy differs from
-        /// it, then the lift-off and level commands from the shared buffer, so live edits made by
-        /// Apply are undone, and closes with DialogResult false. The shared buffer and the
-        /// profile caches are left unchanged.
+        /// Sends back the shared buffer's value of every profile byte (0 to 127) where what Apply
+        /// last sent differs from it, then the lift-off and level commands from the shared buffer,
+        /// so live edits made by Apply are undone, and closes with DialogResult false. The shared
+        /// buffer and the profile caches are left unchanged.
         /// </summary>
         private void CancelB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             MainPage.Define.CommandDelay = 50;
 
-            for (int i = 0; i < this.BProfileData.Length; i++)
+            for (int i = 0; i < 128; i++)
             {
-                if (this.BProfileData[i] != EEPROM.EEPROMAddress.ProfileData[i])
+                if (this.BProfileRawData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {
                     // Per-byte write report: 0x00, 0xC4, 0x0F, 0x00, then offset, then value.
                     MainPage.Functions.SetFeature(new byte[9]{
@@ -868,14 +868,14 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         }
 
         /// <summary>
-        /// Commits every byte that differs from the shared buffer into that buffer and into the
-        /// cache for MainPage.Define.NowProfile, and sends it. It then sends lift-off and the
+        /// Commits every profile byte (0 to 127) that differs from the shared buffer into that
+        /// buffer and into the cache for MainPage.Define.NowProfile, and sends it. It then sends lift-off and the
         /// active level and closes with DialogResult true. The cache for the current profile must
         /// already exist, because it is indexed without a null check.
         /// </summary>
         private void OKB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            for (int i = 0; i < BProfileData.Length; i++)
+            for (int i = 0; i < 128; i++)
             {
                 if (this.BProfileData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {

@@ -435,9 +435,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 MacroData[5] = (byte)(MacNameStr.Length);
                 for (int i = 0; MacNameStr.Length > i; i++) { MacroData[6 + i] = MacNameStr[i]; }
                 File.WriteAllBytes(MainPage.Define.MacroFolder + MacTextBox.Text + ".mac", MacroData);
-                string OldFile = MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).ToolTip + ".mac";
-                if (!string.Equals(OldFile, MainPage.Define.MacroFolder + MacTextBox.Text + ".mac", StringComparison.OrdinalIgnoreCase))
-                { File.Delete(OldFile); }
+                // With a macro selected its old file goes; with none (after COPY or IMPORT) there is none.
+                if (MacroList.SelectedIndex > -1)
+                {
+                    string OldFile = MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).ToolTip + ".mac";
+                    if (!string.Equals(OldFile, MainPage.Define.MacroFolder + MacTextBox.Text + ".mac", StringComparison.OrdinalIgnoreCase))
+                    { File.Delete(OldFile); }
+                }
 
                 // The renamed macro is found again by its displayed name and selected, which
                 // reloads it.

@@ -808,9 +808,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         private void CancelB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             MainPage.Define.CommandDelay = 50;
+            // Every byte that Apply sent and that differs from ProfileData goes back.
             for (int i = 0; i < BProfileData.Length; i++)
             {
-                if (BProfileData[i] != EEPROM.EEPROMAddress.ProfileData[i])
+                if (BProfileRawData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {
                     MainPage.Functions.SetFeature(new byte[] { (byte)0x00, 0xc4, 0x0f, (byte)0x00, (byte)i, EEPROM.EEPROMAddress.ProfileData[i] }, MainPage.Define.MouseDevice, (uint)9);
                 }
