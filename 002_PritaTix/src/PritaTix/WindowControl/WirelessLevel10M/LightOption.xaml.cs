@@ -728,7 +728,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// <summary>
         /// Repaints the 168×168 square for the hue at the slider position; slider values 0..216
         /// index the 217 colorarray entries. The bottom row is at full brightness and the top row
-        /// is black, with grey at the right edge and the hue at the left.
+        /// is black, with grey at the right edge and the hue at the left; colorbg shows the bitmap
+        /// turned by 180°, where Circle's mirrored margins (181 − X) place it.
         /// </summary>
         private void slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
