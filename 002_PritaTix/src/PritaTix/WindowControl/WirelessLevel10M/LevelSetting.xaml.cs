@@ -869,9 +869,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
         /// <summary>
         /// Commits every profile byte (0 to 127) that differs from the shared buffer into that
-        /// buffer and into the cache for MainPage.Define.NowProfile, and sends it. It then sends lift-off and the
-        /// active level and closes with DialogResult true. The cache for the current profile must
-        /// already exist, because it is indexed without a null check.
+        /// buffer and into the cache for MainPage.Define.NowProfile, and sends it. It then sends
+        /// lift-off and the active level and closes with DialogResult true. The cache for the
+        /// current profile must already exist, because it is indexed without a null check.
         /// </summary>
         private void OKB_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {

@@ -435,7 +435,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 MacroData[5] = (byte)(MacNameStr.Length);
                 for (int i = 0; MacNameStr.Length > i; i++) { MacroData[6 + i] = MacNameStr[i]; }
                 File.WriteAllBytes(MainPage.Define.MacroFolder + MacTextBox.Text + ".mac", MacroData);
-                // With a macro selected its old file goes; with none (after COPY or IMPORT) there is none.
+                // With a macro selected its old file goes; with none (after COPY or IMPORT) there
+                // is no old file.
                 if (MacroList.SelectedIndex > -1)
                 {
                     string OldFile = MainPage.Define.MacroFolder + ((ComboBoxItem)MacroList.Items[MacroList.SelectedIndex]).ToolTip + ".mac";
