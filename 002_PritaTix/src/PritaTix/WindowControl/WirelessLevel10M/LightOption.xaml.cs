@@ -402,8 +402,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
         /// <summary>
         /// On message 0x00ff with wParam 0xA203, the dialog reloads from
-        /// EEPROM.EEPROMAddress.ProfileData, replacing any unsaved edits in Data. handled stays
-        /// false, so the message is still passed on.
+        /// EEPROM.EEPROMAddress.ProfileData, replacing any unsaved edits in Data. On 0xA303 it
+        /// takes the new level, ProfileData[2], into Data and RawData. handled stays false, so
+        /// the message is still passed on.
         /// </summary>
         IntPtr WndProc(IntPtr hwnd, int Msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
@@ -415,6 +416,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     {
                         initData(EEPROM.EEPROMAddress.ProfileData);
                     }
+                    else if (i == 0xA303) Data[2] = RawData[2] = EEPROM.EEPROMAddress.ProfileData[2];
                     break;
             }
             return IntPtr.Zero;
@@ -621,6 +623,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     PulseSelect.Visibility = Visibility.Visible;
                     SpeedGrid.Visibility = Visibility.Visible;
+                    SpeedGrid.IsEnabled = true;
                     SleepMode.Margin = new Thickness(390, 139, 0, 0);
                     // The 50-pixel gap between the ColorSelect top margins 137 here and 87 for
                     // Static matches the 305 and 255 offsets used to place Circle.
@@ -641,6 +644,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         initLeft();
                     }
                     SpeedGrid.Visibility = Visibility.Visible;
+                    SpeedGrid.IsEnabled = true;
                     SleepMode.Margin = new Thickness(390, 139, 0, 0);
                     ColorControl.Visibility = Visibility.Hidden;
                 }
@@ -774,7 +778,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 if (sp.X >= 217) sp.X = 217;
                 if (sp.Y >= 218) sp.Y = 217;
                 RGBText.Text = string.Format("{0:X2}", ColorBitmap1.GetPixel((int)sp.X, (int)sp.Y).R) + string.Format("{0:X2}", ColorBitmap1.GetPixel((int)sp.X, (int)sp.Y).G) + string.Format("{0:X2}", ColorBitmap1.GetPixel((int)sp.X, (int)sp.Y).B);
-                Circle.Margin = new Thickness(181 - sp.X, 305 - sp.Y, 0, 0);
+                if ((bool)StaticR.IsChecked) Circle.Margin = new Thickness(181 - sp.X, 255 - sp.Y, 0, 0);
+                else Circle.Margin = new Thickness(181 - sp.X, 305 - sp.Y, 0, 0);
             }
         }
 
