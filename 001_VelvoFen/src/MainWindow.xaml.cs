@@ -605,9 +605,9 @@ namespace VelvoFen
                 }
                 else if (getRawData.Substring(getRawData.Length - 4, 4) == "A503")
                 {
-                    // Profile comes from offset 6 and button from offset 4, both as decimal text.
+                    // Profile comes from offset 6 and button from offset 4, both as hex bytes.
                     // They name the registry value RunApp reads under the "VENTUSZ" subkey.
-                    RunApp((Convert.ToInt32(getRawData.Substring(6, 2))), (Convert.ToInt32(getRawData.Substring(4, 2))), true, "VENTUSZ");
+                    RunApp((Convert.ToInt32(getRawData.Substring(6, 2), 16)), (Convert.ToInt32(getRawData.Substring(4, 2), 16)), true, "VENTUSZ");
                 }
             }
         }
@@ -749,7 +749,7 @@ namespace VelvoFen
                 else if (getRawData.Substring(getRawData.Length - 4, 4) == "A503")
                 {
                     // Profile is at offset 4 and button at offset 2 in this 10-digit format.
-                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "VENTUSX");
+                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "VENTUSX");
                 }
             }
         }
@@ -952,7 +952,7 @@ namespace VelvoFen
                 }
                 else if (getRawData.Substring(getRawData.Length - 4, 4) == "A503")
                 {
-                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "VENTUSXPLUS");
+                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "VENTUSXPLUS");
                 }
             }
         }
@@ -1085,7 +1085,7 @@ namespace VelvoFen
                         }
                         break;
                     case "A503":
-                        RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "VOLOS");
+                        RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "VOLOS");
                         break;
 
                 }
@@ -1231,7 +1231,7 @@ namespace VelvoFen
                         }
                         break;
                     case "A503":
-                        RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "VENTUSR");
+                        RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "VENTUSR");
                         break;
 
                 }
@@ -1417,7 +1417,7 @@ namespace VelvoFen
                 }
                 else if (getRawData.Substring(getRawData.Length - 4, 4) == "A503")
                 {
-                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "VENTUSXOP");
+                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "VENTUSXOP");
                 }
             }
         }
@@ -1613,7 +1613,7 @@ namespace VelvoFen
                 }
                 else if (getRawData.Substring(getRawData.Length - 4, 4) == "A503")
                 {
-                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "Level 10 M ADVANCE");
+                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "Level 10 M ADVANCE");
                 }
             }
         }
@@ -1806,7 +1806,7 @@ namespace VelvoFen
                 }
                 else if (getRawData.Substring(getRawData.Length - 4, 4) == "A503")
                 {
-                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2))), (Convert.ToInt32(getRawData.Substring(2, 2))), true, "Level 10 M Wireless");
+                    RunApp((Convert.ToInt32(getRawData.Substring(4, 2), 16)), (Convert.ToInt32(getRawData.Substring(2, 2), 16)), true, "Level 10 M Wireless");
                 }
             }
         }
