@@ -59,8 +59,12 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile1Macro1[i + 5] = featureRes[2];
                                     // The current copy gets the same byte in the same pass, so the
                                     // two arrays agree on 5..45. Indices 0..4 of ProfileMacro1
-                                    // keep whatever they held before.
+                                    // are copied from the cache after this loop.
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = featureRes[2];
+                                }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile1Macro1[m];
                                 }
                                 // Indices 6..39 are the name bytes. Index 5 holds the name's
                                 // length in bytes, and indices 40..45 are read but not part of the
@@ -92,8 +96,8 @@ namespace MainPage
                                 // therefore runs only when the check above found the cache loaded.
                                 break;
                             }
-                            // Copies the whole cache, indices 0 through 4 included, unlike the
-                            // read path. ProfileMacro1 must be at least as long as Profile1Macro1,
+                            // Copies the whole cache, indices 0 through 4 included, as the
+                            // read path does. ProfileMacro1 must be at least as long as Profile1Macro1,
                             // or this loop throws outside any catch.
                             for (int k = 0; k < EEPROM.EEPROMAddress.Profile1Macro1.Length; k++)
                             {
@@ -538,6 +542,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile2Macro1[i + 5] = featureRes[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = featureRes[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile2Macro1[m];
+                                }
                                 for (int j = 0; j < buffer.Length; j++)
                                 {
                                     buffer[j] = EEPROM.EEPROMAddress.Profile2Macro1[6 + j];
@@ -553,7 +561,7 @@ namespace MainPage
                                 break;
                             }
                             // Copies all of Profile2Macro1 into ProfileMacro1, indices 0..4
-                            // included, which the read path leaves unchanged.
+                            // included, as the read path does.
                             for (int k = 0; k < EEPROM.EEPROMAddress.Profile2Macro1.Length; k++)
                             {
                                 EEPROM.EEPROMAddress.ProfileMacro1[k] = EEPROM.EEPROMAddress.Profile2Macro1[k];
@@ -987,6 +995,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile3Macro1[i + 5] = featureRes[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = featureRes[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile3Macro1[m];
+                                }
                                 for (int j = 0; j < buffer.Length; j++)
                                 {
                                     buffer[j] = EEPROM.EEPROMAddress.Profile3Macro1[6 + j];
@@ -1002,7 +1014,7 @@ namespace MainPage
                                 break;
                             }
                             // Indices 0..4 of ProfileMacro1 are brought in line with the cache
-                            // only here.
+                            // here too, as on the read path.
                             for (int k = 0; k < EEPROM.EEPROMAddress.Profile3Macro1.Length; k++)
                             {
                                 EEPROM.EEPROMAddress.ProfileMacro1[k] = EEPROM.EEPROMAddress.Profile3Macro1[k];
@@ -1435,6 +1447,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile4Macro1[i + 5] = featureRes[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = featureRes[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile4Macro1[m];
+                                }
                                 for (int j = 0; j < buffer.Length; j++)
                                 {
                                     buffer[j] = EEPROM.EEPROMAddress.Profile4Macro1[6 + j];
@@ -1449,8 +1465,7 @@ namespace MainPage
                                 result[1] = EEPROM.EEPROMAddress.Profile4Macro1[0].ToString();
                                 break;
                             }
-                            // Copies indices 0..4 as well, which the read path above leaves
-                            // unchanged in ProfileMacro1.
+                            // Copies indices 0..4 as well, as the read path above does.
                             for (int k = 0; k < EEPROM.EEPROMAddress.Profile4Macro1.Length; k++)
                             {
                                 EEPROM.EEPROMAddress.ProfileMacro1[k] = EEPROM.EEPROMAddress.Profile4Macro1[k];
@@ -1881,6 +1896,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile5Macro1[i + 5] = featureRes[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = featureRes[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile5Macro1[m];
+                                }
                                 for (int j = 0; j < buffer.Length; j++)
                                 {
                                     buffer[j] = EEPROM.EEPROMAddress.Profile5Macro1[6 + j];
@@ -1895,7 +1914,7 @@ namespace MainPage
                                 result[1] = EEPROM.EEPROMAddress.Profile5Macro1[0].ToString();
                                 break;
                             }
-                            // The only path here that fills indices 0..4 of ProfileMacro1.
+                            // Fills indices 0..4 of ProfileMacro1 too, as the read path does.
                             for (int k = 0; k < EEPROM.EEPROMAddress.Profile5Macro1.Length; k++)
                             {
                                 EEPROM.EEPROMAddress.ProfileMacro1[k] = EEPROM.EEPROMAddress.Profile5Macro1[k];
