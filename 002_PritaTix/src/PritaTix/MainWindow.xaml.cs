@@ -602,7 +602,7 @@ namespace PritaTix {
                 try {
                     // An update on this same device is left running. An update whose device path
                     // has changed is closed.
-                    if (Update != null && NowDevice == 0) {
+                    if (Update != null) {
                         if (MainPage.Define.MouseDevice == Device[0][0].ToString()) {
                             return;
                         }
@@ -655,6 +655,14 @@ namespace PritaTix {
             // it is selected again.
             if (!Update.IsActive) {
                 Update = null;
+                for (int index = 0; Device[0].Count > index; index++) {
+                    if (Device[0][index].ToString() == MainPage.Define.MouseDevice) {
+                        NowDevice = index;
+                    }
+                }
+                if (NowDevice < 0) {
+                    return;
+                }
                 MouseX.Text = Device[4][NowDevice].ToString();
                 SelectDevice(NowDevice);
                 if (App.Args[0] == "true") {
