@@ -762,9 +762,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         for (var i = 0; 128 > i; i += 4)
                         {
                             var Temp = 0;
-                            // Repeats the request until the reply carries 0xb0 in byte 1 or the
-                            // echoed address check on bytes 3 and 4 ends the loop; reaching 300
-                            // tries counts as failure.
+                            // Repeats the request until the reply carries 0xb0 in byte 1 or echoes
+                            // both address bytes in bytes 3 and 4; reaching 300 tries counts as
+                            // failure.
                             do
                             {
                                 // Device address of byte i is i + 0x100 + 128 * profile, sent low
@@ -781,7 +781,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 data = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 Temp++;
                             } while (data[1] != 0xb0 && Temp != 300 &&
-                                     (data[3] != (i + 0x100 + 128*NowProfile)%0x100 &&
+                                     (data[3] != (i + 0x100 + 128*NowProfile)%0x100 ||
                                       data[4] != (i + 0x100 + 128*NowProfile)/0x100));
                             // After 300 tries the read gives up: ProfileData is set to null and
                             // the method returns. LIMG_Tick checks for that null once the thread
@@ -859,7 +859,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 data = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 Temp++;
                             } while (data[1] != 0xb0 && Temp != 300
-                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 &&
+                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 ||
                                          data[4] != (i + 0x100 + 128*NowProfile)/0x100));
                             if (Temp >= 300)
                             {
@@ -924,7 +924,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 data = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 Temp++;
                             } while (data[1] != 0xb0 && Temp != 300
-                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 &&
+                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 ||
                                          data[4] != (i + 0x100 + 128*NowProfile)/0x100));
                             if (Temp >= 300)
                             {
@@ -987,7 +987,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 data = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 Temp++;
                             } while (data[1] != 0xb0 && Temp != 300
-                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 &&
+                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 ||
                                          data[4] != (i + 0x100 + 128*NowProfile)/0x100));
                             if (Temp >= 300)
                             {
@@ -1049,7 +1049,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 data = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 Temp++;
                             } while (data[1] != 0xb0 && Temp != 300
-                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 &&
+                                     && (data[3] != (i + 0x100 + 128*NowProfile)%0x100 ||
                                          data[4] != (i + 0x100 + 128*NowProfile)/0x100));
                             if (Temp >= 300)
                             {
