@@ -79,9 +79,13 @@ namespace MainPage
                                     // the name bytes.
                                     EEPROM.EEPROMAddress.Profile1Macro1[i + 5] = GetTemp[2];
                                     // The working array receives the same bytes. Elements 0 to 4
-                                    // of both arrays are not written on this path and keep
-                                    // whatever they held before.
+                                    // of the cache are not read from the device; after this loop
+                                    // the working array takes them from the cache.
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = GetTemp[2];
+                                }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile1Macro1[m];
                                 }
 
                                 //讀取巨集名稱
@@ -590,6 +594,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile2Macro1[i + 5] = GetTemp[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = GetTemp[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile2Macro1[m];
+                                }
 
                                 //讀取巨集名稱
                                 for (int i = 0; i < temp.Length; i++)
@@ -1082,6 +1090,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile3Macro1[i + 5] = GetTemp[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = GetTemp[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile3Macro1[m];
+                                }
 
                                 //讀取巨集名稱
                                 for (int i = 0; i < temp.Length; i++)
@@ -1573,6 +1585,10 @@ namespace MainPage
                                     EEPROM.EEPROMAddress.Profile4Macro1[i + 5] = GetTemp[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = GetTemp[2];
                                 }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile4Macro1[m];
+                                }
 
                                 //讀取巨集名稱
                                 for (int i = 0; i < temp.Length; i++)
@@ -2062,6 +2078,10 @@ namespace MainPage
                                     Byte[] GetTemp = GetFeature(0x00, Define.MouseDevice, 9);
                                     EEPROM.EEPROMAddress.Profile5Macro1[i + 5] = GetTemp[2];
                                     EEPROM.EEPROMAddress.ProfileMacro1[i + 5] = GetTemp[2];
+                                }
+                                for (int m = 0; m < 5; m++)
+                                {
+                                    EEPROM.EEPROMAddress.ProfileMacro1[m] = EEPROM.EEPROMAddress.Profile5Macro1[m];
                                 }
 
                                 //讀取巨集名稱
