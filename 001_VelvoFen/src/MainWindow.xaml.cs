@@ -428,25 +428,19 @@ namespace VelvoFen
                     String Y;
                     // Bit 0 of the first byte goes with X and bit 1 with Y when converting the
                     // slider value. The result times 100 is the displayed DPI.
-                    Int32 XX = (MainPage.Functions.A95_225PathSliderValue(Convert.ToInt32(getRawData.Substring(4, 2), 16), MainPage.Functions.ReturnBitData(Convert.ToByte(getRawData.Substring(0, 2), 16), 0)) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (MainPage.Functions.A95_225PathSliderValue(Convert.ToInt32(getRawData.Substring(4, 2), 16), MainPage.Functions.ReturnBitData(Convert.ToByte(getRawData.Substring(0, 2), 16), 0)) * 100).ToString();
                     // Left-padding to five characters keeps the digit positions fixed. For
                     // example, 1600 becomes "01600", where FD0 is blanked and FD1 to FD4 show 1,
                     // 6, 0 and 0.
                     while (X.Length < 5)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (MainPage.Functions.A95_225PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16), MainPage.Functions.ReturnBitData(Convert.ToByte(getRawData.Substring(0, 2), 16), 1)) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (MainPage.Functions.A95_225PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16), MainPage.Functions.ReturnBitData(Convert.ToByte(getRawData.Substring(0, 2), 16), 1)) * 100).ToString();
                     while (Y.Length < 5)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     // When X equals Y, a single row is shown in FDPI. Otherwise NFDPI shows X on
@@ -645,22 +639,16 @@ namespace VelvoFen
                     String X;
                     String Y;
                     // In this format the X slider byte is at offset 2 and the Y byte at offset 0.
-                    Int32 XX = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100).ToString();
                     while (X.Length < 4)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100).ToString();
                     while (Y.Length < 4)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -787,22 +775,16 @@ namespace VelvoFen
 
                     String X;
                     String Y;
-                    Int32 XX = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 100).ToString();
                     while (X.Length < 5)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 100).ToString();
                     while (Y.Length < 5)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -986,22 +968,16 @@ namespace VelvoFen
 
                         String X;
                         String Y;
-                        Int32 XX = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 50);
-                        X = XX.ToString();
-                        int XXX = 0;
+                        X = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 50).ToString();
                         while (X.Length < 4)
                         {
                             X = "0" + X;
-                            XXX++;
                         }
 
-                        Int32 YY = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 50);
-                        Y = YY.ToString();
-                        int YYY = 0;
+                        Y = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 50).ToString();
                         while (Y.Length < 4)
                         {
                             Y = "0" + Y;
-                            YYY++;
                         }
 
                         if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -1126,22 +1102,16 @@ namespace VelvoFen
 
                         String X;
                         String Y;
-                        Int32 XX = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 50);
-                        X = XX.ToString();
-                        int XXX = 0;
+                        X = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 50).ToString();
                         while (X.Length < 4)
                         {
                             X = "0" + X;
-                            XXX++;
                         }
 
-                        Int32 YY = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 50);
-                        Y = YY.ToString();
-                        int YYY = 0;
+                        Y = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 50).ToString();
                         while (Y.Length < 4)
                         {
                             Y = "0" + Y;
-                            YYY++;
                         }
 
                         if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -1269,22 +1239,16 @@ namespace VelvoFen
 
                     String X;
                     String Y;
-                    Int32 XX = ((Convert.ToInt32(getRawData.Substring(2, 2), 16) + 1) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = ((Convert.ToInt32(getRawData.Substring(2, 2), 16) + 1) * 100).ToString();
                     while (X.Length < 5)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = ((Convert.ToInt32(getRawData.Substring(0, 2), 16) + 1) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = ((Convert.ToInt32(getRawData.Substring(0, 2), 16) + 1) * 100).ToString();
                     while (Y.Length < 5)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -1448,22 +1412,16 @@ namespace VelvoFen
                 {
                     String X;
                     String Y;
-                    Int32 XX = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 100).ToString();
                     while (X.Length < 5)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 100).ToString();
                     while (Y.Length < 5)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -1643,22 +1601,16 @@ namespace VelvoFen
                 {
                     String X;
                     String Y;
-                    Int32 XX = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 100).ToString();
                     while (X.Length < 5)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 100).ToString();
                     while (Y.Length < 5)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -1841,22 +1793,16 @@ namespace VelvoFen
 
                     String X;
                     String Y;
-                    Int32 XX = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100).ToString();
                     while (X.Length < 4)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100).ToString();
                     while (Y.Length < 4)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -2006,22 +1952,16 @@ namespace VelvoFen
                 {
                     String X;
                     String Y;
-                    Int32 XX = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100).ToString();
                     while (X.Length < 4)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100).ToString();
                     while (Y.Length < 4)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -2165,22 +2105,16 @@ namespace VelvoFen
                 {
                     String X;
                     String Y;
-                    Int32 XX = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(2, 2), 16)) * 100).ToString();
                     while (X.Length < 4)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (MainPage.Functions.A95PathSliderValue(Convert.ToInt32(getRawData.Substring(0, 2), 16)) * 100).ToString();
                     while (Y.Length < 4)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -2326,22 +2260,16 @@ namespace VelvoFen
                 {
                     String X;
                     String Y;
-                    Int32 XX = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 50);
-                    X = XX.ToString();
-                    int XXX = 0;
+                    X = (Convert.ToInt32(getRawData.Substring(2, 2), 16) * 50).ToString();
                     while (X.Length < 4)
                     {
                         X = "0" + X;
-                        XXX++;
                     }
 
-                    Int32 YY = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 50);
-                    Y = YY.ToString();
-                    int YYY = 0;
+                    Y = (Convert.ToInt32(getRawData.Substring(0, 2), 16) * 50).ToString();
                     while (Y.Length < 4)
                     {
                         Y = "0" + Y;
-                        YYY++;
                     }
 
                     if (Convert.ToInt32(X) == Convert.ToInt32(Y))
@@ -2568,25 +2496,23 @@ namespace VelvoFen
                         {
                             case 0x00:
                                 {
-                                    String A;
+                                    String ButtonBits;
                                     // The button word is written in binary and left-padded to 10
                                     // characters, so index i of the string is bit 9 - i. Index 1
                                     // is bit 8 (0x100) and index 3 is bit 6 (0x40). For example,
                                     // 0x40 becomes "0001000000", which has a "1" at index 3.
-                                    A = Convert.ToString(Convert.ToInt32(Data[2][4]), 2);
+                                    ButtonBits = Convert.ToString(Convert.ToInt32(Data[2][4]), 2);
 
 
-                                    int AA = 0;
                                     {
-                                        while (A.Length < 10)
+                                        while (ButtonBits.Length < 10)
                                         {
-                                            A = "0" + A;
-                                            AA++;
+                                            ButtonBits = "0" + ButtonBits;
                                         }
                                     }
                                     // Forward is tested first, so if both bits are set only the
                                     // Forward image is shown.
-                                    if (A.Substring(1, 1) == "1")
+                                    if (ButtonBits.Substring(1, 1) == "1")
                                     {
                                         HiddenOSD();
                                         GRID.Visibility = System.Windows.Visibility.Visible;
@@ -2595,7 +2521,7 @@ namespace VelvoFen
                                     }
                                     else
                                     {
-                                        if (A.Substring(3, 1) == "1")
+                                        if (ButtonBits.Substring(3, 1) == "1")
                                         {
                                             HiddenOSD();
                                             GRID.Visibility = System.Windows.Visibility.Visible;
@@ -2637,19 +2563,17 @@ namespace VelvoFen
                                 {
                                     case 0x00:
                                         {
-                                            String A;
-                                            A = Convert.ToString(Convert.ToInt32(Data[2][4]), 2);
+                                            String ButtonBits;
+                                            ButtonBits = Convert.ToString(Convert.ToInt32(Data[2][4]), 2);
 
 
-                                            int AA = 0;
                                             {
-                                                while (A.Length < 10)
+                                                while (ButtonBits.Length < 10)
                                                 {
-                                                    A = "0" + A;
-                                                    AA++;
+                                                    ButtonBits = "0" + ButtonBits;
                                                 }
                                             }
-                                            if ((A.Substring(1, 1) == "1") || (A.Substring(3, 1) == "1"))
+                                            if ((ButtonBits.Substring(1, 1) == "1") || (ButtonBits.Substring(3, 1) == "1"))
                                             {
                                                 OSD.Stop();
                                                 OSD.Start();
