@@ -64,7 +64,7 @@ namespace PritaTix {
         private RegistryKey Regkey;
         private int beforeCount;
         private string FDevice;
-        private IntPtr OSDHandle;
+        private IntPtr targetHandle;
         private Window MWindow;
         private Window Update;
         private Thread Link;
@@ -780,9 +780,9 @@ namespace PritaTix {
             // is sent when the value is absent.
             Regkey = OpenGamingMouseKey();
             if (Regkey.GetValue(handleValue) != null) {
-                OSDHandle = new IntPtr(Convert.ToInt32(Regkey.GetValue(handleValue)));
+                targetHandle = new IntPtr(Convert.ToInt32(Regkey.GetValue(handleValue)));
                 // wParam carries the profile slot number.
-                MainPage.NativeMethods.SendMessage(OSDHandle, 65535, new IntPtr(Num), IntPtr.Zero);
+                MainPage.NativeMethods.SendMessage(targetHandle, 65535, new IntPtr(Num), IntPtr.Zero);
             }
         }
 

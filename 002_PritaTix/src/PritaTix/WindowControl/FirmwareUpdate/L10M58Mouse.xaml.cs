@@ -36,7 +36,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
         /// 24 counts idle ticks until success.
         /// </summary>
         private byte FwUpdateStatus;
-        private byte C;
+        private byte DeviceChangeCount;
         private byte[] databuffer = new byte[6];
         private bool updateSuccess;
         /// <summary>
@@ -88,8 +88,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate
                     {
                         if (this.FwUpdateStatus == 14)
                         {
-                            this.C++;
-                            if (this.C == 2)
+                            this.DeviceChangeCount++;
+                            if (this.DeviceChangeCount == 2)
                             {
                                 this.DialogResult = true;
                             }
@@ -254,7 +254,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
                     {
                         Check_Sum = Convert.ToByte(0XFF - Check_Sum + 1);
                     }
-                    DataBytes[3] = Convert.ToByte(Check_Sum);
+                    DataBytes[3] = Check_Sum;
                     Functions.SetFeature(DataBytes, this.HIDDevice, (uint)DataBytes.Length);
                     this.GetCommandStatus.Start();
                     // The step advances before the reply arrives, so a rejected block has to step

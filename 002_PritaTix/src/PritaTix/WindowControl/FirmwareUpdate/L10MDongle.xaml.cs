@@ -44,7 +44,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
         private int VID;
         private int PID;
 
-        private byte C;
+        private byte DeviceChangeCount;
 
         public L10MDongle(int PVID, int PPID, string Message)
         {
@@ -70,8 +70,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate
         }
 
         /// <summary>
-        /// A device-node change bumps C only after the bar has reached 100. Returning zero without
-        /// setting handled leaves the message to default processing.
+        /// A device-node change bumps DeviceChangeCount only after the bar has reached 100.
+        /// Returning zero without setting handled leaves the message to default processing.
         /// </summary>
         private IntPtr WndProc(IntPtr hwnd, int Msg,
                                IntPtr wParam, IntPtr lParam,
@@ -86,7 +86,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate
                     {
                         if (this.Progress.Value == 100)
                         {
-                            this.C++;
+                            this.DeviceChangeCount++;
                         }
                     }
                     break;

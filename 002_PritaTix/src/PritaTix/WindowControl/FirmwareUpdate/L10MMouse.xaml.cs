@@ -28,7 +28,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
         private bool CheckCMDOK = true;
 
         private bool updateSuccess = false;
-        private byte C = 0;
+        private byte DeviceChangeCount = 0;
 
         public L10MMouse(string HIDPath, string MousePath, string Message) {
             this.InitializeComponent();
@@ -50,8 +50,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
             if (Msg == 537) {
                 int DbtV = wParam.ToInt32();
                 if (DbtV == 7 &&FwUpdateStatus == 14) {
-                    C = (byte)(C + 1);
-                    if (C == 2) {
+                    DeviceChangeCount = (byte)(DeviceChangeCount + 1);
+                    if (DeviceChangeCount == 2) {
                         this.DialogResult = true;
                     }
                 }
@@ -238,34 +238,34 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
                         // Uses the block about to be sent. Block 0 shows 6.25 and block 15 shows
                         // 100.
                         this.Progress.Value = (((double)this.FwUpdateStatus + 1) / 16 * 100);
-                        byte[] array = new byte[2053];
-                        byte b = 0;
+                        byte[] packet = new byte[2053];
+                        byte checksum = 0;
                         // Only the first block waits the initial 500 ms. Later blocks are paced by
                         // the CheckCMDOK handshake instead.
                         this.UpdateFirmwareTimer.Interval = new TimeSpan(0, 0, 0, 0, 1);
-                        // Block n is FWFILE[2048n .. 2048n+2047], copied to array[4..2051]. The
+                        // Block n is FWFILE[2048n .. 2048n+2047], copied to packet[4..2051]. The
                         // 32768-byte image is 16 blocks, numbered 0..15.
-                        for (int i = 2048 * this.FwUpdateStatus; i < 2048 * ((int)this.FwUpdateStatus + 1); i++) {
-                            array[i - 2048 * (int)this.FwUpdateStatus + 4] = this.FWFILE[i];
+                        for (int i = 2048 * this.FwUpdateStatus; i < 2048 * (this.FwUpdateStatus + 1); i++) {
+                            packet[i - 2048 * this.FwUpdateStatus + 4] = this.FWFILE[i];
                         }
-                        array[0] = 10;
-                        array[1] = 16;
-                        array[2] = this.FwUpdateStatus;
-                        array[3] = 0;
-                        // Sums bytes 4..2052 mod 256 (array[2052] stays 0), so that payload plus
-                        // array[3] totals 0. Example: sum 0x37 gives checksum 0xC9, and 0x37 +
+                        packet[0] = 10;
+                        packet[1] = 16;
+                        packet[2] = this.FwUpdateStatus;
+                        packet[3] = 0;
+                        // Sums bytes 4..2052 mod 256 (packet[2052] stays 0), so that payload plus
+                        // packet[3] totals 0. Example: sum 0x37 gives checksum 0xC9, and 0x37 +
                         // 0xC9 = 0x100.
                         for (int j = 4; j < 2053; j++) {
-                            b = (byte)(b + array[j]);
+                            checksum = (byte)(checksum + packet[j]);
                         }
                         // The zero guard is required: for a sum of 0, 255 - 0 + 1 is 256, and
                         // Convert.ToByte would throw OverflowException. For any other sum the
                         // result 256 - sum lies in 1..255.
-                        if (Convert.ToInt16(b) != 0) {
-                            b = Convert.ToByte(255 - b + 1);
+                        if (Convert.ToInt16(checksum) != 0) {
+                            checksum = Convert.ToByte(255 - checksum + 1);
                         }
-                        array[3] = Convert.ToByte(b);
-                        Functions.SetFeature(array, this.HIDDevice, 2053u);
+                        packet[3] = checksum;
+                        Functions.SetFeature(packet, this.HIDDevice, 2053u);
                         this.GetCommandStatus.Start();
                         this.FwUpdateStatus = (byte)(FwUpdateStatus + 1);
                         // Blocks further sends until GetCommandStatus_Tick reads the device's
@@ -278,8 +278,8 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
 
         private void GetCommandStatus_Tick(object sender, EventArgs e) {
             if (!this.CheckCMDOK) {
-                byte[] array = Functions.GetFeature(0, this.MouseDevice, 9);
-                if (Convert.ToInt16(array[1]) != 176) {
+                byte[] reply = Functions.GetFeature(0, this.MouseDevice, 9);
+                if (Convert.ToInt16(reply[1]) != 176) {
                     if (this.FwUpdateStatus >= 15) {
                         this.CheckCMDOK = true;
                     } else {
@@ -290,7 +290,7 @@ namespace PritaTix.WindowControl.FirmwareUpdate {
                         this.CheckCMDOK = true;
                     }
                 } else {
-                    if (Convert.ToInt16(array[1]) == 176) {
+                    if (Convert.ToInt16(reply[1]) == 176) {
                         this.CheckCMDOK = true;
                     }
                 }
