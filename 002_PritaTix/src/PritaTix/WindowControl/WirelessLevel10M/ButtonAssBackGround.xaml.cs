@@ -112,8 +112,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     {
                                         0,
                                         223,
-                                        (byte)((i + 256 + 128 * (int)NowProfile) %256),
-                                        (byte)((i + 256 + 128 * (int)NowProfile) /256),
+                                        (byte)((i + 256 + 128 * NowProfile) %256),
+                                        (byte)((i + 256 + 128 * NowProfile) /256),
                                     }, Define.MouseDevice, 9u);
                                     // The reply is fetched with a separate get: report[1] == 176
                                     // marks a valid answer and report[5] carries the byte.
@@ -159,8 +159,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     {
                                         0,
                                         223,
-                                        (byte)((l + 256 + 128 * (int)NowProfile) %256),
-                                        (byte)((l + 256 + 128 * (int)NowProfile) /256),
+                                        (byte)((l + 256 + 128 * NowProfile) %256),
+                                        (byte)((l + 256 + 128 * NowProfile) /256),
                                     }, Define.MouseDevice, 9u);
                                     report = Functions.L10MGetFeature(0, Define.MouseDevice, 9);
                                     j += 1;
@@ -196,8 +196,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     {
                                         0,
                                         223,
-                                        (byte)((m + 256 + 128 * (int)NowProfile) %256),
-                                        (byte)((m + 256 + 128 * (int)NowProfile) /256),
+                                        (byte)((m + 256 + 128 * NowProfile) %256),
+                                        (byte)((m + 256 + 128 * NowProfile) /256),
                                     }, Define.MouseDevice, 9u);
                                     report = Functions.L10MGetFeature(0, Define.MouseDevice, 9);
                                     j += 1;
@@ -233,8 +233,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     {
                                         0,
                                         223,
-                                        (byte)((n + 256 + 128 * (int)NowProfile) %256),
-                                        (byte)((n + 256 + 128 * (int)NowProfile) /256),
+                                        (byte)((n + 256 + 128 * NowProfile) %256),
+                                        (byte)((n + 256 + 128 * NowProfile) /256),
                                     }, Define.MouseDevice, 9u);
                                     report = Functions.L10MGetFeature(0, Define.MouseDevice, 9);
                                     j += 1;
@@ -270,8 +270,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     {
                                         0,
                                         223,
-                                        (byte)((i1 + 256 + 128 * (int)NowProfile) %256),
-                                        (byte)((i1 + 256 + 128 * (int)NowProfile) /256),
+                                        (byte)((i1 + 256 + 128 * NowProfile) %256),
+                                        (byte)((i1 + 256 + 128 * NowProfile) /256),
                                     }, Define.MouseDevice, 9u);
                                     report = Functions.L10MGetFeature(0, Define.MouseDevice, 9);
                                     j += 1;
@@ -558,56 +558,47 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             {
                                 case 0:
                                     {
-                                        string[] kd = MainPage.Macro.GetKeyData(this.BProfileData[this.B1Byte[2] + 5 * this.ButtonNum]);
-                                        this.CL1.Content = kd[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(this.BProfileData[this.B1Byte[2] + 5 * this.ButtonNum])[0];
                                         break;
                                     }
                                 case 1:
                                     {
-                                        string[] kd2 = MainPage.Macro.GetKeyData(112);
-                                        this.CL1.Content = kd2[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(112)[0];
                                         break;
                                     }
                                 case 2:
                                     {
-                                        string[] kd3 = MainPage.Macro.GetKeyData(113);
-                                        this.CL1.Content = kd3[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(113)[0];
                                         break;
                                     }
                                 case 4:
                                     {
-                                        string[] kd4 = MainPage.Macro.GetKeyData(114);
-                                        this.CL1.Content = kd4[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(114)[0];
                                         break;
                                     }
                                 case 8:
                                     {
-                                        string[] kd5 = MainPage.Macro.GetKeyData(115);
-                                        this.CL1.Content = kd5[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(115)[0];
                                         break;
                                     }
                                 case 16:
                                     {
-                                        string[] kd6 = MainPage.Macro.GetKeyData(116);
-                                        this.CL1.Content = kd6[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(116)[0];
                                         break;
                                     }
                                 case 32:
                                     {
-                                        string[] kd7 = MainPage.Macro.GetKeyData(117);
-                                        this.CL1.Content = kd7[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(117)[0];
                                         break;
                                     }
                                 case 64:
                                     {
-                                        string[] kd8 = MainPage.Macro.GetKeyData(118);
-                                        this.CL1.Content = kd8[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(118)[0];
                                         break;
                                     }
                                 case 128:
                                     {
-                                        string[] kd9 = MainPage.Macro.GetKeyData(119);
-                                        this.CL1.Content = kd9[0];
+                                        this.CL1.Content = MainPage.Macro.GetKeyData(119)[0];
                                         break;
                                     }
                             }
@@ -705,10 +696,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         // Returns the macro's display name in [0] and its stored repeat mode in
                         // [1]. The name is compared with ComboBoxItem.Content as built by
                         // ListMacro, so both must use the same relative, extension-less form.
-                        string[] kd10 = Functions.WL10MGetMacro(Define.NowProfile, this.ButtonNum);
+                        string[] MacroInfo = Functions.WL10MGetMacro(Define.NowProfile, this.ButtonNum);
                         for (int j = 0; this.MAssign.Items.Count > j; j++)
                         {
-                            if (((ComboBoxItem)this.MAssign.Items[j]).Content.ToString() == kd10[0])
+                            if (((ComboBoxItem)this.MAssign.Items[j]).Content.ToString() == MacroInfo[0])
                             {
                                 // Selecting the item raises MAssign_SelectionChanged, which loads
                                 // the file into MacroData and resets MRepeat to -1. MRepeat is
@@ -723,7 +714,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             // 2, 4 → 3 with count 255 and 1 with any other count, anything else →
                             // 0. A non-numeric or missing [1] throws, the catch swallows it, and
                             // MRepeat stays at -1.
-                            switch (Convert.ToInt32(kd10[1]))
+                            switch (Convert.ToInt32(MacroInfo[1]))
                             {
                                 case 4:
                                     {
@@ -889,7 +880,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             // is treated as raw input.
             if (Msg == 255)
             {
-                string lParam2 = string.Format("{0:X6}", (int)lParam);
+                string lParamHex = string.Format("{0:X6}", (int)lParam);
                 switch (((int)wParam))
                 {
                     case 41475:
@@ -910,38 +901,38 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         {
                             // Padded to eight binary digits because Substring(0, 6) must take the
                             // top six bits even when the value is below 128.
-                            string Profile = Convert.ToString((int)EEPROM.EEPROMAddress.ProfileData[2], 2);
-                            if (Profile.Length < 8)
+                            string LevelBits = Convert.ToString((int)EEPROM.EEPROMAddress.ProfileData[2], 2);
+                            if (LevelBits.Length < 8)
                             {
-                                while (Profile.Length < 8)
+                                while (LevelBits.Length < 8)
                                 {
-                                    Profile = "0" + Profile;
+                                    LevelBits = "0" + LevelBits;
                                 }
                             }
                             // lParam is formatted as six hex digits, and digits 2–3, the middle
                             // byte, pick the new low two bits of ProfileData[2]. E.g. lParam
                             // 0x000200 → "02" → "10", and 0xB5 (10110101) becomes 0xB6 (10110110).
                             // Values above 3 leave the byte unchanged.
-                            switch (Convert.ToInt16(lParam2.Substring(2, 2), 16))
+                            switch (Convert.ToInt16(lParamHex.Substring(2, 2), 16))
                             {
                                 case 0:
                                     {
-                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(Profile.Substring(0, 6) + "00", 2);
+                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "00", 2);
                                         break;
                                     }
                                 case 1:
                                     {
-                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(Profile.Substring(0, 6) + "01", 2);
+                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "01", 2);
                                         break;
                                     }
                                 case 2:
                                     {
-                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(Profile.Substring(0, 6) + "10", 2);
+                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "10", 2);
                                         break;
                                     }
                                 case 3:
                                     {
-                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(Profile.Substring(0, 6) + "11", 2);
+                                        EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "11", 2);
                                         break;
                                     }
                             }
@@ -961,10 +952,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 // in iLen, and the second fills a buffer of that size. The buffer is freed right
                 // after the string is copied out.
                 RawHIDInput.GetRawInputDeviceInfo((IntPtr)data[0][2], 536870919u, IntPtr.Zero, ref iLen);
-                IntPtr m_hHIDDevice = Marshal.AllocHGlobal((int)iLen);
-                RawHIDInput.GetRawInputDeviceInfo((IntPtr)data[0][2], 536870919u, m_hHIDDevice, ref iLen);
-                string DevInformation = Marshal.PtrToStringAnsi(m_hHIDDevice);
-                Marshal.FreeHGlobal(m_hHIDDevice);
+                IntPtr NameBuffer = Marshal.AllocHGlobal((int)iLen);
+                RawHIDInput.GetRawInputDeviceInfo((IntPtr)data[0][2], 536870919u, NameBuffer, ref iLen);
+                string DevInformation = Marshal.PtrToStringAnsi(NameBuffer);
+                Marshal.FreeHGlobal(NameBuffer);
                 // Key capture happens only when data[0][1] is 1 and the KRB radio button is
                 // checked under the single-key function (index 2). In every other state raw input
                 // is ignored.
@@ -1537,8 +1528,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         // Default action per physical button: indexes 0–4 become type 1 with bits
                         // 1, 2, 4, 8 and 16; 5 becomes type 9; 6 becomes type 10; 7 and 8 become
                         // type 255. Any other ButtonNum keeps its record.
-                        int buttonNum = this.ButtonNum;
-                        switch (buttonNum)
+                        switch (this.ButtonNum)
                         {
                             case 0:
                                 {
@@ -2325,7 +2315,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// </summary>
         private void Level_Copy_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            string[] Dataxx = WinFormControls.SelectLinkFile(false);
+            string[] LinkFile = WinFormControls.SelectLinkFile(false);
             RegistryKey RK = Registry.CurrentUser;
             RK = RK.OpenSubKey("Software", true);
             RK = RK.CreateSubKey("PelbeRex");
@@ -2343,8 +2333,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             RK = RK.OpenSubKey("PelbeRex", true);
             RK = RK.OpenSubKey("GAMING MOUSE", true);
             RK = RK.OpenSubKey(Define.ModelName, true);
-            RK.SetValue("Profile" + Define.NowProfile + "Button" + this.ButtonNum + "App", Dataxx[0]);
-            RK.SetValue("Profile" + Define.NowProfile + "Button" + this.ButtonNum + "AppName", Dataxx[1]);
+            RK.SetValue("Profile" + Define.NowProfile + "Button" + this.ButtonNum + "App", LinkFile[0]);
+            RK.SetValue("Profile" + Define.NowProfile + "Button" + this.ButtonNum + "AppName", LinkFile[1]);
             this.ApplyB.IsEnabled = true;
             this.OKB.IsEnabled = true;
         }

@@ -48,7 +48,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// <summary>
         /// True while LEDCount is rising.
         /// </summary>
-        bool LedReverse = true;
+        bool LedRising = true;
 
         /// <summary>
         /// Frees the HBITMAP returned by Bitmap.GetHbitmap.
@@ -210,12 +210,12 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
             // LEDCount runs from 0 up to 62 and back to 0, so LEDCount / 62.0 scales from 0 to 1.
             // A pulse component of 200 shows as 100 at a count of 31.
-            if (LedReverse)
+            if (LedRising)
             {
                 LEDCount++;
                 if (LEDCount > 61)
                 {
-                    LedReverse = false;
+                    LedRising = false;
                     return;
                 }
             }
@@ -224,7 +224,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 LEDCount--;
                 if (LEDCount == 0)
                 {
-                    LedReverse = true;
+                    LedRising = true;
                     return;
                 }
             }
@@ -532,7 +532,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// </summary>
         void ShowCustomPulse(int Number)
         {
-            GradientStopCollection sss = new GradientStopCollection();
+            GradientStopCollection Stops = new GradientStopCollection();
             C1.IsEnabled = true;
             C2.IsEnabled = false;
             C3.IsEnabled = false;
@@ -552,13 +552,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             // 164 is half of the 328-wide PulseSelectBG, so C1 (16 wide) gets a left margin of 156
             // and sits under the 0.5 stop.
             C1.Margin = new Thickness(164 - C1.Width / 2, 0, 0, 0);
-            sss.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 0, 0, 0), 0D));
+            Stops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 0, 0, 0), 0D));
             if (WheelB.IsChecked == true)
-                sss.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, Data[12 + BaseAddress], Data[13 + BaseAddress], Data[14 + BaseAddress]), 0.5D));
+                Stops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, Data[12 + BaseAddress], Data[13 + BaseAddress], Data[14 + BaseAddress]), 0.5D));
             else if (LeftB.IsChecked == true)
-                sss.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, Data[16 + BaseAddress], Data[17 + BaseAddress], Data[18 + BaseAddress]), 0.5D));
-            sss.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 0, 0, 0), 1D));
-            PulseBar.GradientStops = sss;
+                Stops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, Data[16 + BaseAddress], Data[17 + BaseAddress], Data[18 + BaseAddress]), 0.5D));
+            Stops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 0, 0, 0), 1D));
+            PulseBar.GradientStops = Stops;
             OK.IsEnabled = true;
         }
 
@@ -706,10 +706,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             // 255·(167−i)/167, moved by j/167 toward the hue scaled by the same
                             // factor. For hue (255,0,0), i = 0 and j = 167 give (255,0,0); i = 167
                             // gives black.
-                            int RTX = (int)(R - (R - (RR1 * (167 - i)) / 167.0) / 167.0 * j);
-                            int RTY = (int)(G - (G - (GG1 * (167 - i)) / 167.0) / 167.0 * j);
-                            int RTZ = (int)(B - (B - (BB1 * (167 - i)) / 167.0) / 167.0 * j);
-                            if (RTX == RR && RTY == RG && RTZ == RB)
+                            int PixelR = (int)(R - (R - (RR1 * (167 - i)) / 167.0) / 167.0 * j);
+                            int PixelG = (int)(G - (G - (GG1 * (167 - i)) / 167.0) / 167.0 * j);
+                            int PixelB = (int)(B - (B - (BB1 * (167 - i)) / 167.0) / 167.0 * j);
+                            if (PixelR == RR && PixelG == RG && PixelB == RB)
                             {
                                 NextColor = true;
                                 FindR = n;

@@ -485,7 +485,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             else if (TB.Text.Contains("?"))
             { TB.Text = TB.Text.Replace("?", ""); }
             else if (TB.Text.Contains('"'))
-            { char Quote = '"'; TB.Text = TB.Text.Replace(Quote.ToString(), ""); }
+            { TB.Text = TB.Text.Replace("\"", ""); }
             else if (TB.Text.Contains("<"))
             { TB.Text = TB.Text.Replace("<", ""); }
             else if (TB.Text.Contains(">"))
@@ -566,20 +566,20 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         }
 
         /// <summary>
-        /// FileExtension holds the source path without extension, and SFileN holds the extension.
+        /// BasePath holds the source path without extension, and Extension holds the extension.
         /// Tries _1, _2 and so on until a name is free: with "A_1.mac" present, "A.mac" is copied
         /// to "A_2.mac".
         /// </summary>
-        private void CopyFile(string FileExtension, int FileCount, string SFileN)
+        private void CopyFile(string BasePath, int FileCount, string Extension)
         {
-            if (File.Exists(FileExtension + "_" + FileCount + SFileN))
+            if (File.Exists(BasePath + "_" + FileCount + Extension))
             {
                 FileCount++;
-                CopyFile(FileExtension, FileCount, SFileN);
+                CopyFile(BasePath, FileCount, Extension);
             }
             else
             {
-                File.Copy(FileExtension + SFileN, FileExtension + "_" + FileCount + SFileN);
+                File.Copy(BasePath + Extension, BasePath + "_" + FileCount + Extension);
             }
         }
 
@@ -802,20 +802,20 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         {
             int MisIndex = index;
             int MisIndexR = 0;
-            MainPage.Macro.Macrox MisIndexList = new MainPage.Macro.Macrox();
+            MainPage.Macro.Macrox MacroStep = new MainPage.Macro.Macrox();
             if (DLock.IsChecked == true)
             {
                 if (-1 < index && MacroListView.Items.Count > index)
                 {
-                    MisIndexList = MainPage.Macro.MacroList[index];
+                    MacroStep = MainPage.Macro.MacroList[index];
 
-                    if (MisIndexList.Action == MainPage.Language.S75)
+                    if (MacroStep.Action == MainPage.Language.S75)
                     {
                         for (int i = (index); MainPage.Macro.MacroList.Count > i; i++)
                         {
-                            if (MisIndexList.Button == MainPage.Macro.MacroList[i].Button)
+                            if (MacroStep.Button == MainPage.Macro.MacroList[i].Button)
                             {
-                                if (MisIndexList.Action == MainPage.Language.S75)
+                                if (MacroStep.Action == MainPage.Language.S75)
                                 {
                                     if (MainPage.Macro.MacroList[i].Action == MainPage.Language.S76)
                                     {
@@ -839,13 +839,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             }
                         }
                     }
-                    else if (MisIndexList.Action == MainPage.Language.S76)
+                    else if (MacroStep.Action == MainPage.Language.S76)
                     {
                         for (int i = (index); 0 <= i; i--)
                         {
-                            if (MisIndexList.Button == MainPage.Macro.MacroList[i].Button)
+                            if (MacroStep.Button == MainPage.Macro.MacroList[i].Button)
                             {
-                                if (MisIndexList.Action == MainPage.Language.S76)
+                                if (MacroStep.Action == MainPage.Language.S76)
                                 {
                                     if (MainPage.Macro.MacroList[i].Action == MainPage.Language.S75)
                                     {

@@ -604,7 +604,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 // Both copies follow the device, so dialogs opened later work on the same profile.
                 MainPage.Define.NowProfile = NowProfile;
 
-                Temp = (byte)0;
+                Temp = 0;
                 // Battery request 0xc4 0x11: data[5] is the level and data[6] equal to 1 shows the
                 // plug icon.
                 do
@@ -1243,13 +1243,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     case 0xa303:
                         // Convert.ToString drops leading zeros, so the text is padded to eight
                         // digits and Substring(0, 6) always takes the upper six bits.
-                        var loadPF = Convert.ToString(EEPROM.EEPROMAddress.ProfileData[2], 2);
-                        if (loadPF.Length < 8)
+                        var LevelBits = Convert.ToString(EEPROM.EEPROMAddress.ProfileData[2], 2);
+                        if (LevelBits.Length < 8)
                         {
                             var number = 0;
-                            while (loadPF.Length < 8)
+                            while (LevelBits.Length < 8)
                             {
-                                loadPF = "0" + loadPF;
+                                LevelBits = "0" + LevelBits;
                                 number++;
                             }
                         }
@@ -1257,19 +1257,19 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         switch (Convert.ToInt16(Temp.Substring(2, 2), 16))
                         {
                             case 0x00:
-                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(loadPF.Substring(0, 6) + "00", 2);
+                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "00", 2);
                                 break;
 
                             case 0x01:
-                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(loadPF.Substring(0, 6) + "01", 2);
+                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "01", 2);
                                 break;
 
                             case 0x02:
-                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(loadPF.Substring(0, 6) + "10", 2);
+                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "10", 2);
                                 break;
 
                             case 0x03:
-                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(loadPF.Substring(0, 6) + "11", 2);
+                                EEPROM.EEPROMAddress.ProfileData[2] = Convert.ToByte(LevelBits.Substring(0, 6) + "11", 2);
                                 break;
                         }
                         break;
@@ -1518,50 +1518,50 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 }
             }
             // Button number 0 to 8, in the same order as the B1Byte to B9Byte tables.
-            var ConuterNumber = 0; //Setting the button ID  
+            var ButtonIndex = 0; //Setting the button ID  
             switch (((Label) sender).Name)
             {
                 case "B1":
-                    ConuterNumber = 0;
+                    ButtonIndex = 0;
                     break;
 
                 case "B2":
-                    ConuterNumber = 1;
+                    ButtonIndex = 1;
                     break;
 
                 case "B3":
-                    ConuterNumber = 2;
+                    ButtonIndex = 2;
                     break;
 
                 case "B4":
-                    ConuterNumber = 3;
+                    ButtonIndex = 3;
                     break;
 
                 case "B5":
-                    ConuterNumber = 4;
+                    ButtonIndex = 4;
                     break;
 
                 case "B6":
-                    ConuterNumber = 5;
+                    ButtonIndex = 5;
                     break;
 
                 case "B7":
-                    ConuterNumber = 6;
+                    ButtonIndex = 6;
                     break;
 
                 case "WU":
-                    ConuterNumber = 7;
+                    ButtonIndex = 7;
                     break;
 
                 case "WD":
-                    ConuterNumber = 8;
+                    ButtonIndex = 8;
                     break;
             }
             // ShowWindow returning true means the editor changed ProfileData; the change stays
             // pending until Apply.
             if (
                 MainPage.Functions.ShowWindow(
-                    new ButtonAssBackGround(EEPROM.EEPROMAddress.ProfileData, ConuterNumber), this))
+                    new ButtonAssBackGround(EEPROM.EEPROMAddress.ProfileData, ButtonIndex), this))
             //Open button windows
             {
                 ApplyB.IsEnabled = true;
@@ -2550,14 +2550,14 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             // file is kept and saved under ProTextBox.Text.
             if (ProfileList.SelectedIndex > -1)
             {
-                var Upload =
+                var FileBytes =
                     File.ReadAllBytes(MainPage.Define.ProfileFolder +
                                       ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip + ".pf");
                 for (var i = 0; 128 > i; i++)
                 {
-                    Upload[i] = EEPROM.EEPROMAddress.ProfileData[i];
+                    FileBytes[i] = EEPROM.EEPROMAddress.ProfileData[i];
                 }
-                File.WriteAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf", Upload);
+                File.WriteAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf", FileBytes);
             }
             else
                 File.WriteAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf",
@@ -2568,18 +2568,18 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
 
         /// <summary>
-        /// Copies base + SFileN to the first free base_N + SFileN, counting N up from FileCount.
-        /// Example: base "Game" with Game_1.pf taken copies Game.pf to Game_2.pf. The recursive
-        /// call always passes ".pf".
+        /// Copies BasePath + Extension to the first free BasePath_N + Extension, counting N up from
+        /// FileCount. Example: base "Game" with Game_1.pf taken copies Game.pf to Game_2.pf. The
+        /// recursive call always passes ".pf".
         /// </summary>
-        private void CopyFile(string FileExtension, int FileCount, string SFileN)
+        private void CopyFile(string BasePath, int FileCount, string Extension)
         {
-            if (File.Exists(FileExtension + "_" + FileCount + SFileN))
+            if (File.Exists(BasePath + "_" + FileCount + Extension))
             {
                 FileCount++;
-                CopyFile(FileExtension, FileCount, ".pf");
+                CopyFile(BasePath, FileCount, ".pf");
             }
-            else File.Copy(FileExtension + SFileN, FileExtension + "_" + FileCount + SFileN);
+            else File.Copy(BasePath + Extension, BasePath + "_" + FileCount + Extension);
         }
 
 
@@ -2711,15 +2711,15 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 if (ProfileList.SelectedIndex > -1) //If is vaild index 
                 {
                     // Reads the old file and replaces only its 128-byte block with the buffer.
-                    var Upload =
+                    var FileBytes =
                         File.ReadAllBytes(MainPage.Define.ProfileFolder +
                                           ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip +
                                           ".pf"); //Read the profile make a temporary memory
 
                     for (var i = 0; 128 > i; i++)
-                        Upload[i] = EEPROM.EEPROMAddress.ProfileData[i]; //Add the memory
+                        FileBytes[i] = EEPROM.EEPROMAddress.ProfileData[i]; //Add the memory
                     File.WriteAllBytes(MainPage.Define.ProfileFolder + ProTextBox.Text + ".pf",
-                        Upload); //Create a new file with old memory           
+                        FileBytes); //Create a new file with old memory           
                     File.Delete(MainPage.Define.ProfileFolder +
                                 ((ComboBoxItem) ProfileList.Items[ProfileList.SelectedIndex]).ToolTip +
                                 ".pf"); //Delete old file           
