@@ -71,11 +71,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             string strDPI = Convert.ToString(BProfileData[2], 2);
             if (strDPI.Length < 8)
             {
-                int strl = 8 - strDPI.Length;
                 while (strDPI.Length < 8)
                 {
                     strDPI = "0" + strDPI;
-                    strl = strl - 1;
                 }
             }
             string strDPINow = strDPI.Substring(6, 2);
@@ -112,11 +110,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             string strPONumber = Convert.ToString(BProfileData[2], 2);
             if (strPONumber.Length < 8)
             {
-                int strl = 8 - strPONumber.Length;
                 while (strPONumber.Length < 8)
                 {
                     strPONumber = "0" + strPONumber;
-                    strl = strl - 1;
                 }
             }
             switch (Convert.ToInt32(strPONumber.Substring(1, 3), 2))
@@ -167,11 +163,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             strSConfigure = Convert.ToString(BProfileData[0], 2);
             if (strSConfigure.Length < 8)
             {
-                int strl = 8 - strSConfigure.Length;
                 while (strSConfigure.Length < 8)
                 {
                     strSConfigure = "0" + strSConfigure;
-                    strl = strl - 1;
                 }
             }
             // This is the low nibble of byte 0; any value other than 1, 2, 4 or 8 leaves every
@@ -196,7 +190,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             #endregion
             #region Sensor ON/OFF
             // Below 128 means bit 7 is clear, which reads as sensor on.
-            if (BProfileData[1] < (byte)(127 + 1))
+            if (BProfileData[1] < 128)
             {
                 SON.IsChecked = true;
                 SOFF.IsChecked = false;
@@ -235,11 +229,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             strSConfigure = Convert.ToString(Convert.ToInt32(strNumberHex, 16), 2);
             if (strSConfigure.Length < 8)
             {
-                int strl = 8 - strSConfigure.Length;
                 while (strSConfigure.Length < 8)
                 {
                     strSConfigure = "0" + strSConfigure;
-                    strl = strl - 1;
                 }
             }
             // Bits 4-0 of byte 1 are the lift-off distance, and anything below 5 shows as the
@@ -538,7 +530,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             byte count = 0;
                             do
                             {
-                                MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, (uint)9);
+                                MainPage.Functions.SetFeature(new byte[] { 0x00, 223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, 9);
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
@@ -568,7 +560,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             byte count = 0;
                             do
                             {
-                                MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, (uint)9);
+                                MainPage.Functions.SetFeature(new byte[] { 0x00, 223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, 9);
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
@@ -598,7 +590,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             byte count = 0;
                             do
                             {
-                                MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, (uint)9);
+                                MainPage.Functions.SetFeature(new byte[] { 0x00, 223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, 9);
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
@@ -628,7 +620,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             byte count = 0;
                             do
                             {
-                                MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, (uint)9);
+                                MainPage.Functions.SetFeature(new byte[] { 0x00, 223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, 9);
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
@@ -658,7 +650,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             byte count = 0;
                             do
                             {
-                                MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, (uint)9);
+                                MainPage.Functions.SetFeature(new byte[] { 0x00, 223, (byte)(((i) + 256 + (128 * NowProfile)) % 256), (byte)(((i) + 256 + (128 * NowProfile)) / 256) }, MainPage.Define.MouseDevice, 9);
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
@@ -813,11 +805,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             {
                 if (BProfileRawData[i] != EEPROM.EEPROMAddress.ProfileData[i])
                 {
-                    MainPage.Functions.SetFeature(new byte[] { (byte)0x00, 0xc4, 0x0f, (byte)0x00, (byte)i, EEPROM.EEPROMAddress.ProfileData[i] }, MainPage.Define.MouseDevice, (uint)9);
+                    MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc4, 0x0f, 0x00, (byte)i, EEPROM.EEPROMAddress.ProfileData[i] }, MainPage.Define.MouseDevice, 9);
                 }
             }
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc5, (byte)0x00, (byte)0x2e, Convert.ToByte(String.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, (uint)9);
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc4, (byte)0x0f, (byte)0x01, (byte)(Convert.ToByte(String.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[2]).Substring(1, 1), 16)) }, MainPage.Define.MouseDevice, (uint)9);
+            MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc5, 0x00, 0x2e, Convert.ToByte(String.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, 9);
+            MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc4, 0x0f, 0x01, Convert.ToByte(String.Format("{0:X2}", EEPROM.EEPROMAddress.ProfileData[2]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, 9);
             // Setting DialogResult closes the dialog and makes ShowDialog return false.
             DialogResult = false;
         }
@@ -857,24 +849,22 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                             break;
 
                     }
-                    MainPage.Functions.SetFeature(new byte[] { (byte)0x00, 0xc4, 0x0f, (byte)0x00, (byte)i, BProfileData[i] }, MainPage.Define.MouseDevice, (uint)9);
+                    MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc4, 0x0f, 0x00, (byte)i, BProfileData[i] }, MainPage.Define.MouseDevice, 9);
                 }
             }
             // The low hex digit of byte 1 then goes out in a 0xC5 report; for example, 0x3A sends
             // 0x0A.
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc5, (byte)0x00, (byte)0x2e, Convert.ToByte(String.Format("{0:X2}", BProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, (uint)9);
-            string strRippleC = Convert.ToString(BProfileData[2], 2);
-            if (strRippleC.Length < 8)
+            MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc5, 0x00, 0x2e, Convert.ToByte(String.Format("{0:X2}", BProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, 9);
+            string strStage = Convert.ToString(BProfileData[2], 2);
+            if (strStage.Length < 8)
             {
-                int strl = 8 - strRippleC.Length;
-                while (strRippleC.Length < 8)
+                while (strStage.Length < 8)
                 {
-                    strRippleC = "0" + strRippleC;
-                    strl = strl - 1;
+                    strStage = "0" + strStage;
                 }
             }
             // The active stage index (bits 1-0 of byte 2) is sent last; for example, 0x32 sends 2.
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc4, (byte)0x0f, (byte)0x01, Convert.ToByte(strRippleC.Substring(6, 2), 2) }, MainPage.Define.MouseDevice, (uint)9);
+            MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc4, 0x0f, 0x01, Convert.ToByte(strStage.Substring(6, 2), 2) }, MainPage.Define.MouseDevice, 9);
             // The delay raised for this burst of writes goes back to 25.
             MainPage.Define.CommandDelay = 25;
             DialogResult = true;
@@ -893,21 +883,19 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 if (BProfileData[i] != BProfileRawData[i])
                 {
                     BProfileRawData[i] = BProfileData[i];
-                    MainPage.Functions.SetFeature(new byte[] { (byte)0x00, 0xc4, 0x0f, (byte)0x00, (byte)i, BProfileData[i] }, MainPage.Define.MouseDevice, (uint)9);
+                    MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc4, 0x0f, 0x00, (byte)i, BProfileData[i] }, MainPage.Define.MouseDevice, 9);
                 }
             }
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc5, (byte)0x00, (byte)0x2e, Convert.ToByte(String.Format("{0:X2}", BProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, (uint)9);
-            string strRippleC = Convert.ToString(BProfileData[2], 2);
-            if (strRippleC.Length < 8)
+            MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc5, 0x00, 0x2e, Convert.ToByte(String.Format("{0:X2}", BProfileData[1]).Substring(1, 1), 16) }, MainPage.Define.MouseDevice, 9);
+            string strStage = Convert.ToString(BProfileData[2], 2);
+            if (strStage.Length < 8)
             {
-                int strl = 8 - strRippleC.Length;
-                while (strRippleC.Length < 8)
+                while (strStage.Length < 8)
                 {
-                    strRippleC = "0" + strRippleC;
-                    strl = strl - 1;
+                    strStage = "0" + strStage;
                 }
             }
-            MainPage.Functions.SetFeature(new byte[] { (byte)0x00, (byte)0xc4, (byte)0x0f, (byte)0x01, Convert.ToByte(strRippleC.Substring(6, 2), 2) }, MainPage.Define.MouseDevice, (uint)9);
+            MainPage.Functions.SetFeature(new byte[] { 0x00, 0xc4, 0x0f, 0x01, Convert.ToByte(strStage.Substring(6, 2), 2) }, MainPage.Define.MouseDevice, 9);
             MainPage.Define.CommandDelay = 25;
             ApplyB.IsEnabled = false;
         }
@@ -925,11 +913,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             strhh = Convert.ToString(BProfileData[2], 2);
             if (strhh.Length < 8)
             {
-                int strl = 8 - strhh.Length;
                 while (strhh.Length < 8)
                 {
                     strhh = "0" + strhh;
-                    strl = strl - 1;
                 }
             }
             strll = strhh.Substring(6, 2);
@@ -1038,15 +1024,14 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             windowisactive = false;
             System.Windows.Media.ImageBrush LinkB2IM = LinkB2.Background as System.Windows.Media.ImageBrush;
             string LinkPath2 = LinkB2IM.ImageSource.ToString();
-            string strXXX = String.Format("{0:X2}", BProfileData[2]);
-            string next = strXXX.Substring(1, 1);
+            string strStageHex = String.Format("{0:X2}", BProfileData[2]);
             if (((Grid)sender).Name == "D1")
             {
                 Panel.SetZIndex(D1, 1);
                 Panel.SetZIndex(D2, 0);
                 Panel.SetZIndex(D3, 0);
                 Panel.SetZIndex(D4, 0);
-                BProfileData[2] = Convert.ToByte(strXXX.Substring(0, 1) + "0", 16);
+                BProfileData[2] = Convert.ToByte(strStageHex.Substring(0, 1) + "0", 16);
                 #region XY GUI TRUE FALSE
 
                 if (BProfileData[3] == BProfileData[4])
@@ -1075,7 +1060,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 Panel.SetZIndex(D2, 1);
                 Panel.SetZIndex(D3, 0);
                 Panel.SetZIndex(D4, 0);
-                BProfileData[2] = Convert.ToByte(strXXX.Substring(0, 1) + "1", 16);
+                BProfileData[2] = Convert.ToByte(strStageHex.Substring(0, 1) + "1", 16);
 
                 #region XY GUI TRUE FALSE
                 if (BProfileData[5] == BProfileData[6])
@@ -1104,7 +1089,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 Panel.SetZIndex(D2, 0);
                 Panel.SetZIndex(D3, 1);
                 Panel.SetZIndex(D4, 0);
-                BProfileData[2] = Convert.ToByte(strXXX.Substring(0, 1) + "2", 16);
+                BProfileData[2] = Convert.ToByte(strStageHex.Substring(0, 1) + "2", 16);
                 #region XY GUI TRUE FALSE
                 if (BProfileData[7] == BProfileData[8])
                 {
@@ -1132,7 +1117,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 Panel.SetZIndex(D2, 0);
                 Panel.SetZIndex(D3, 0);
                 Panel.SetZIndex(D4, 1);
-                BProfileData[2] = Convert.ToByte(strXXX.Substring(0, 1) + "3", 16);
+                BProfileData[2] = Convert.ToByte(strStageHex.Substring(0, 1) + "3", 16);
                 #region XY GUI TRUE FALSE
                 if (BProfileData[10] == BProfileData[9])
                 {
@@ -1281,11 +1266,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 string str = Convert.ToString(BProfileData[0], 2);
                 if (str.Length < 8)
                 {
-                    int strl = 8 - str.Length;
                     while (str.Length < 8)
                     {
                         str = "0" + str;
-                        strl = strl - 1;
                     }
                 }
                 if (((RadioButton)sender).Name == "P125")
@@ -1311,11 +1294,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     str = Convert.ToString(BProfileData[1], 2);
                     if (str.Length < 8)
                     {
-                        int strl = 8 - str.Length;
                         while (str.Length < 8)
                         {
                             str = "0" + str;
-                            strl = strl - 1;
                         }
                     }
                     // Clears bit 7 (sensor on) and keeps the other seven bits.
@@ -1331,11 +1312,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         str = Convert.ToString(BProfileData[1], 2);
                         if (str.Length < 8)
                         {
-                            int strl = 8 - str.Length;
                             while (str.Length < 8)
                             {
                                 str = "0" + str;
-                                strl = strl - 1;
                             }
                         }
                         BProfileData[1] = Convert.ToByte("1" + str.Substring(1, 3) + str.Substring(4, 4), 2);
@@ -1365,11 +1344,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 string strLIF = Convert.ToString(BProfileData[1], 2);
                 if (strLIF.Length < 8)
                 {
-                    int strl = 8 - strLIF.Length;
                     while (strLIF.Length < 8)
                     {
                         strLIF = "0" + strLIF;
-                        strl = strl - 1;
                     }
                 }
                 // Setting Value here raises this handler again with the whole number.
@@ -1722,11 +1699,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 string str = Convert.ToString(BProfileData[0], 2);
                 if (str.Length < 8)
                 {
-                    int strl = 8 - str.Length;
                     while (str.Length < 8)
                     {
                         str = "0" + str;
-                        strl = strl - 1;
                     }
                 }
                 // Writes the slider value into the high nibble and keeps the polling nibble.
