@@ -78,7 +78,7 @@ namespace MainPage
                                 // ArgumentOutOfRangeException. By then the cache is already
                                 // filled, so if byte 2 is nonzero the next call takes the cached
                                 // path and reaches the same throw.
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro1[5] / 2);
                                 // Byte 0 as unsigned decimal text, so 0x0C becomes "12", with no
                                 // padding or hex.
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro1[0].ToString();
@@ -99,7 +99,7 @@ namespace MainPage
                                 }
                                 // Same decoding and the same byte 5 limit as the device path, so a
                                 // cached value of 36 or more throws on every call.
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro1[0].ToString();
                             }
                             break;
@@ -120,7 +120,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro2[0].ToString();
                             }
                             else
@@ -136,7 +136,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro2[0].ToString();
                             }
                             break;
@@ -157,7 +157,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro3[0].ToString();
                             }
                             else
@@ -173,7 +173,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro3[0].ToString();
                             }
                             break;
@@ -192,7 +192,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro4[0].ToString();
                             }
                             else
@@ -207,7 +207,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro4[0].ToString();
                             }
                             break;
@@ -227,7 +227,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro5[0].ToString();
                             }
                             else
@@ -243,7 +243,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro5[0].ToString();
                             }
                             break;
@@ -262,7 +262,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro6[0].ToString();
                             }
                             else
@@ -278,7 +278,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro6[0].ToString();
                             }
                             break;
@@ -297,7 +297,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro7[0].ToString();
                             }
                             else
@@ -312,7 +312,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro7[0].ToString();
                             }
                             break;
@@ -332,7 +332,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro8[0].ToString();
                             }
                             else
@@ -347,7 +347,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile1Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile1Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile1Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile1Macro8[0].ToString();
                             }
                             break;
@@ -376,7 +376,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro1[0].ToString();
                             }
                             else
@@ -391,7 +391,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro1[0].ToString();
                             }
                             break;
@@ -410,7 +410,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro2[0].ToString();
                             }
                             else
@@ -425,7 +425,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro2[0].ToString();
                             }
                             break;
@@ -444,7 +444,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro3[0].ToString();
                             }
                             else
@@ -459,7 +459,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro3[0].ToString();
                             }
                             break;
@@ -479,7 +479,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro4[0].ToString();
                             }
                             else
@@ -494,7 +494,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro4[0].ToString();
                             }
                             break;
@@ -513,7 +513,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro5[0].ToString();
                             }
                             else
@@ -528,7 +528,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro5[0].ToString();
                             }
                             break;
@@ -547,7 +547,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro6[0].ToString();
                             }
                             else
@@ -562,7 +562,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro6[0].ToString();
                             }
                             break;
@@ -581,7 +581,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro7[0].ToString();
                             }
                             else
@@ -596,7 +596,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro7[0].ToString();
                             }
                             break;
@@ -615,7 +615,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro8[0].ToString();
                             }
                             else
@@ -630,7 +630,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile2Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile2Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile2Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile2Macro8[0].ToString();
                             }
                             break;
@@ -658,7 +658,7 @@ namespace MainPage
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro1[6 + i];
                                 }
 
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro1[0].ToString();
                             }
                             else
@@ -673,7 +673,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro1[0].ToString();
                             }
                             break;
@@ -691,7 +691,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro2[0].ToString();
                             }
                             else
@@ -706,7 +706,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro2[0].ToString();
                             }
                             break;
@@ -725,7 +725,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro3[0].ToString();
                             }
                             else
@@ -740,7 +740,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro3[0].ToString();
                             }
                             break;
@@ -759,7 +759,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro4[0].ToString();
                             }
                             else
@@ -774,7 +774,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro4[0].ToString();
                             }
                             break;
@@ -793,7 +793,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro5[0].ToString();
                             }
                             else
@@ -808,7 +808,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro5[0].ToString();
                             }
                             break;
@@ -827,7 +827,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro6[0].ToString();
                             }
                             else
@@ -841,7 +841,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro6[0].ToString();
                             }
                             break;
@@ -860,7 +860,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro7[0].ToString();
                             }
                             else
@@ -875,7 +875,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro7[0].ToString();
                             }
                             break;
@@ -894,7 +894,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro8[0].ToString();
                             }
                             else
@@ -909,7 +909,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile3Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile3Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile3Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile3Macro8[0].ToString();
                             }
                             break;
@@ -936,7 +936,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro1[0].ToString();
                             }
                             else
@@ -951,7 +951,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro1[0].ToString();
                             }
                             break;
@@ -970,7 +970,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro2[0].ToString();
                             }
                             else
@@ -985,7 +985,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro2[0].ToString();
                             }
                             break;
@@ -1004,7 +1004,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro3[0].ToString();
                             }
                             else
@@ -1019,7 +1019,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro3[0].ToString();
                             }
                             break;
@@ -1038,7 +1038,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro4[0].ToString();
                             }
                             else
@@ -1053,7 +1053,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro4[0].ToString();
                             }
                             break;
@@ -1072,7 +1072,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro5[0].ToString();
                             }
                             else
@@ -1087,7 +1087,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro5[0].ToString();
                             }
                             break;
@@ -1106,7 +1106,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro6[0].ToString();
                             }
                             else
@@ -1121,7 +1121,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro6[0].ToString();
                             }
                             break;
@@ -1140,7 +1140,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro7[0].ToString();
                             }
                             else
@@ -1155,7 +1155,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro7[0].ToString();
                             }
                             break;
@@ -1174,7 +1174,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro8[0].ToString();
                             }
                             else
@@ -1189,7 +1189,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile4Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile4Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile4Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile4Macro8[0].ToString();
                             }
                             break;
@@ -1216,7 +1216,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro1[0].ToString();
                             }
                             else
@@ -1231,7 +1231,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro1[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro1[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro1[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro1[0].ToString();
                             }
                             break;
@@ -1250,7 +1250,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro2[0].ToString();
                             }
                             else
@@ -1265,7 +1265,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro2[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro2[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro2[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro2[0].ToString();
                             }
                             break;
@@ -1284,7 +1284,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro3[0].ToString();
                             }
                             else
@@ -1299,7 +1299,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro3[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro3[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro3[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro3[0].ToString();
                             }
                             break;
@@ -1318,7 +1318,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro4[0].ToString();
                             }
                             else
@@ -1333,7 +1333,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro4[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro4[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro4[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro4[0].ToString();
                             }
                             break;
@@ -1352,7 +1352,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro5[0].ToString();
                             }
                             else
@@ -1367,7 +1367,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro5[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro5[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro5[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro5[0].ToString();
                             }
                             break;
@@ -1386,7 +1386,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro6[0].ToString();
                             }
                             else
@@ -1401,7 +1401,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro6[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro6[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro6[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro6[0].ToString();
                             }
                             break;
@@ -1420,7 +1420,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro7[0].ToString();
                             }
                             else
@@ -1435,7 +1435,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro7[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro7[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro7[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro7[0].ToString();
                             }
                             break;
@@ -1455,7 +1455,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro8[0].ToString();
                             }
                             else
@@ -1470,7 +1470,7 @@ namespace MainPage
                                 {
                                     bufferMacro[i] = EEPROM.EEPROMAddress.Profile5Macro8[6 + i];
                                 }
-                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove((int)EEPROM.EEPROMAddress.Profile5Macro8[5] / 2);
+                                Macro[0] = System.Text.Encoding.Unicode.GetString(bufferMacro).Remove(EEPROM.EEPROMAddress.Profile5Macro8[5] / 2);
                                 Macro[1] = EEPROM.EEPROMAddress.Profile5Macro8[0].ToString();
                             }
                             break;

@@ -1176,33 +1176,33 @@ namespace MainPage
             // from the root every time. Every CreateSubKey needs its parent opened writable.
             // Without these passes the read-only open below would return null on a first run, and
             // GetValue would then throw.
-            RegistryKey TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
+            RegistryKey RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
             // CreateSubKey opens the key if it already exists, so repeated calls leave stored
             // values in place.
-            TEmp = TEmp.CreateSubKey("PelbeRex");
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.CreateSubKey(ModelName);//"Software"->"PelbeRex"->"GAMING MOUSE"->_____
+            RegKey = RegKey.CreateSubKey("PelbeRex");
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.CreateSubKey(ModelName);//"Software"->"PelbeRex"->"GAMING MOUSE"->_____
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software",true);
-            TEmp = TEmp.OpenSubKey("PelbeRex",true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE",true);
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software",true);
+            RegKey = RegKey.OpenSubKey("PelbeRex",true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE",true);
             // Opened without write access; from here on the key is only read.
-            TEmp = TEmp.OpenSubKey(ModelName);
+            RegKey = RegKey.OpenSubKey(ModelName);
             string[] returnstringarr = new string[2] { "", "" };
             // Value names join the profile and the key. For example, profile 2 and key 5 read
             // "Profile2Button5App" and "Profile2Button5AppName".
-            if (TEmp.GetValue("Profile" + profile + "Button" + key + "App") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + key + "App") != null)
             {
-                returnstringarr[0] = TEmp.GetValue("Profile" + profile + "Button" + key + "App").ToString();
+                returnstringarr[0] = RegKey.GetValue("Profile" + profile + "Button" + key + "App").ToString();
                 try
                 {
                     // A launch is attempted only when Run is true. A failed launch is swallowed,
@@ -1219,9 +1219,9 @@ namespace MainPage
             }
             // The display name is read whether or not a path exists or its launch failed, so a
             // name can come back with an empty path.
-            if (TEmp.GetValue("Profile" + profile + "Button" + key + "AppName") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + key + "AppName") != null)
             {
-                returnstringarr[1] = TEmp.GetValue("Profile" + profile + "Button" + key + "AppName").ToString();
+                returnstringarr[1] = RegKey.GetValue("Profile" + profile + "Button" + key + "AppName").ToString();
             }
             return returnstringarr;
         }
@@ -1232,31 +1232,31 @@ namespace MainPage
         /// </summary>
         internal static string[] BLACKV2RunApp(int profile, int key, bool Run)
         {
-            Microsoft.Win32.RegistryKey TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.CreateSubKey("PelbeRex");
+            Microsoft.Win32.RegistryKey RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.CreateSubKey("PelbeRex");
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.CreateSubKey("BLACK V2");//"Software"->"PelbeRex"->"GAMING MOUSE"->BLACK V2
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.CreateSubKey("BLACK V2");//"Software"->"PelbeRex"->"GAMING MOUSE"->BLACK V2
 
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.OpenSubKey("BLACK V2");
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.OpenSubKey("BLACK V2");
             string[] returnstringarr = new string[2] { "", "" };
-            if (TEmp.GetValue("Profile" + profile + "Button" + key + "App") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + key + "App") != null)
             {
-                returnstringarr[0] = TEmp.GetValue("Profile" + profile + "Button" + key + "App").ToString();
+                returnstringarr[0] = RegKey.GetValue("Profile" + profile + "Button" + key + "App").ToString();
                 try
                 {
                     if (Run == true)
@@ -1269,9 +1269,9 @@ namespace MainPage
                     //Typically, "SystemException" was an non-exist file, and this exception was throw by a folder address, or a file actually doesn't exist
                 }
             }
-            if (TEmp.GetValue("Profile" + profile + "Button" + key + "AppName") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + key + "AppName") != null)
             {
-                returnstringarr[1] = TEmp.GetValue("Profile" + profile + "Button" + key + "AppName").ToString();
+                returnstringarr[1] = RegKey.GetValue("Profile" + profile + "Button" + key + "AppName").ToString();
             }
             return returnstringarr;
         }
@@ -1282,31 +1282,31 @@ namespace MainPage
         /// </summary>
         internal static string[] VENTUSRunApp(int profile, int key, bool Run)
         {
-            Microsoft.Win32.RegistryKey TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.CreateSubKey("PelbeRex");
+            Microsoft.Win32.RegistryKey RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.CreateSubKey("PelbeRex");
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.CreateSubKey("VENTUS");//"Software"->"PelbeRex"->"GAMING MOUSE"->VENTUS
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.CreateSubKey("VENTUS");//"Software"->"PelbeRex"->"GAMING MOUSE"->VENTUS
 
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.OpenSubKey("VENTUS");
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.OpenSubKey("VENTUS");
             string[] returnstringarr = new string[2] { "", "" };
-            if (TEmp.GetValue("Profile" + profile + "Button" + key + "App") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + key + "App") != null)
             {
-                returnstringarr[0] = TEmp.GetValue("Profile" + profile + "Button" + key + "App").ToString();
+                returnstringarr[0] = RegKey.GetValue("Profile" + profile + "Button" + key + "App").ToString();
                 try
                 {
                     if (Run == true)
@@ -1319,9 +1319,9 @@ namespace MainPage
                     //Typically, "SystemException" was an non-exist file, and this exception was throw by a folder address, or a file actually doesn't exist
                 }
             }
-            if (TEmp.GetValue("Profile" + profile + "Button" + key + "AppName") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + key + "AppName") != null)
             {
-                returnstringarr[1] = TEmp.GetValue("Profile" + profile + "Button" + key + "AppName").ToString();
+                returnstringarr[1] = RegKey.GetValue("Profile" + profile + "Button" + key + "AppName").ToString();
             }
             return returnstringarr;
         }
@@ -1340,27 +1340,27 @@ namespace MainPage
         /// </summary>
         private string THERONRunApp(int profile, bool Run)
         {
-            Microsoft.Win32.RegistryKey TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.CreateSubKey("PelbeRex");
+            Microsoft.Win32.RegistryKey RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.CreateSubKey("PelbeRex");
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.CreateSubKey("GAMING MOUSE");//"Software"->"PelbeRex"->"GAMING MOUSE"
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.CreateSubKey("THERON");//"Software"->"PelbeRex"->"GAMING MOUSE"->THERON
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.CreateSubKey("THERON");//"Software"->"PelbeRex"->"GAMING MOUSE"->THERON
 
 
-            TEmp = Registry.CurrentUser;
-            TEmp = TEmp.OpenSubKey("Software", true);
-            TEmp = TEmp.OpenSubKey("PelbeRex", true);
-            TEmp = TEmp.OpenSubKey("GAMING MOUSE", true);
-            TEmp = TEmp.OpenSubKey("THERON");
+            RegKey = Registry.CurrentUser;
+            RegKey = RegKey.OpenSubKey("Software", true);
+            RegKey = RegKey.OpenSubKey("PelbeRex", true);
+            RegKey = RegKey.OpenSubKey("GAMING MOUSE", true);
+            RegKey = RegKey.OpenSubKey("THERON");
             string returnstring = "";
 
             int toKey;
@@ -1372,9 +1372,9 @@ namespace MainPage
             toKey = (profile - 0x80) % 11;
             profile = (profile - 0x80) / 11;
             // Only the "App" value is read here; the "AppName" value is never looked at.
-            if (TEmp.GetValue("Profile" + profile + "Button" + toKey + "App") != null)
+            if (RegKey.GetValue("Profile" + profile + "Button" + toKey + "App") != null)
             {
-                returnstring = TEmp.GetValue("Profile" + profile + "Button" + toKey + "App").ToString();
+                returnstring = RegKey.GetValue("Profile" + profile + "Button" + toKey + "App").ToString();
                 try
                 {
                     if (Run == true)

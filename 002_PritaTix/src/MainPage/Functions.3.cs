@@ -83,7 +83,7 @@ namespace MainPage
                                     // above the count passes 17, Remove throws
                                     // ArgumentOutOfRangeException, and the catch leaves the name
                                     // empty.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro1[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro1[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -113,7 +113,7 @@ namespace MainPage
                                 // Same length rule as the read path. For example, byte[5] = 34
                                 // keeps all 17 characters and 35 also keeps 17, while 36 throws
                                 // and leaves the name empty.
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro1[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro1[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -146,7 +146,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro2[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro2[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -166,7 +166,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro2[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro2[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -197,7 +197,7 @@ namespace MainPage
                                 {
                                     // byte[5] = 20 yields the first 10 characters of the 17
                                     // decoded.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro3[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro3[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -215,7 +215,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro3[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro3[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -244,7 +244,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro4[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro4[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -264,7 +264,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro4[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro4[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -293,7 +293,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro5[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro5[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -313,7 +313,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro5[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro5[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -345,7 +345,7 @@ namespace MainPage
                                 {
                                     // byte[5] = 1 gives 1 / 2 = 0 characters, so the name is
                                     // empty.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro6[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro6[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -363,7 +363,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro6[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro6[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -392,7 +392,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro7[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro7[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -412,7 +412,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro7[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro7[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -441,7 +441,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro8[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro8[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -461,7 +461,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro8[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro8[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -490,7 +490,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro9[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro9[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -510,7 +510,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile1Macro9[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile1Macro9[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -552,7 +552,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro1[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro1[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -572,7 +572,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro1[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro1[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -603,7 +603,7 @@ namespace MainPage
                                 {
                                     // byte[5] = 12 keeps 6 characters. Any value from 36 up makes
                                     // Remove throw, and the name stays empty.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro2[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro2[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -621,7 +621,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro2[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro2[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -650,7 +650,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro3[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro3[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -670,7 +670,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro3[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro3[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -699,7 +699,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro4[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro4[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -719,7 +719,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro4[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro4[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -748,7 +748,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro5[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro5[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -768,7 +768,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro5[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro5[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -799,7 +799,7 @@ namespace MainPage
                                 {
                                     // Odd lengths lose the last byte: byte[5] = 9 keeps 4
                                     // characters.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro6[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro6[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -817,7 +817,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro6[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro6[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -846,7 +846,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro7[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro7[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -866,7 +866,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro7[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro7[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -895,7 +895,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro8[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro8[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -915,7 +915,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro8[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro8[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -944,7 +944,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro9[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro9[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -964,7 +964,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile2Macro9[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile2Macro9[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1005,7 +1005,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro1[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro1[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1025,7 +1025,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro1[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro1[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1055,7 +1055,7 @@ namespace MainPage
                                 try
                                 {
                                     // byte[5] = 2 gives a one-character name.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro2[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro2[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1073,7 +1073,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro2[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro2[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1102,7 +1102,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro3[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro3[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1122,7 +1122,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro3[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro3[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1151,7 +1151,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro4[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro4[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1171,7 +1171,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro4[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro4[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1200,7 +1200,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro5[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro5[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1220,7 +1220,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro5[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro5[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1251,7 +1251,7 @@ namespace MainPage
                                 {
                                     // byte[5] = 35 still yields 17 characters. Only 36 and above
                                     // throw and leave the name empty.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro6[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro6[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1269,7 +1269,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro6[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro6[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1298,7 +1298,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro7[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro7[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1318,7 +1318,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro7[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro7[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1347,7 +1347,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro8[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro8[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1367,7 +1367,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro8[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro8[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1396,7 +1396,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro9[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro9[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1416,7 +1416,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile3Macro9[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile3Macro9[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1457,7 +1457,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro1[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro1[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1476,7 +1476,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro1[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro1[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1506,7 +1506,7 @@ namespace MainPage
                                 try
                                 {
                                     // byte[5] = 16 keeps 8 characters.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro2[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro2[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1524,7 +1524,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro2[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro2[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1553,7 +1553,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro3[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro3[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1573,7 +1573,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro3[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro3[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1602,7 +1602,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro4[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro4[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1621,7 +1621,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro4[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro4[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1650,7 +1650,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro5[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro5[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1670,7 +1670,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro5[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro5[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1701,7 +1701,7 @@ namespace MainPage
                                 {
                                     // byte[5] = 0 gives Remove(0), so the name is empty without an
                                     // exception.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro6[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro6[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1719,7 +1719,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro6[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro6[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1748,7 +1748,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro7[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro7[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1768,7 +1768,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro7[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro7[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1797,7 +1797,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro8[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro8[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1816,7 +1816,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro8[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro8[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1845,7 +1845,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro9[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro9[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1865,7 +1865,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile4Macro9[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile4Macro9[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1906,7 +1906,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro1[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro1[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1925,7 +1925,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro1[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro1[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -1956,7 +1956,7 @@ namespace MainPage
                                 {
                                     // byte[5] = 255 asks for 127 characters of 17, so Remove
                                     // throws and the name stays empty.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro2[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro2[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -1974,7 +1974,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro2[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro2[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2003,7 +2003,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro3[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro3[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2023,7 +2023,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro3[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro3[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2052,7 +2052,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro4[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro4[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2071,7 +2071,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro4[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro4[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2100,7 +2100,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro5[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro5[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2120,7 +2120,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro5[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro5[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2150,7 +2150,7 @@ namespace MainPage
                                 try
                                 {
                                     // byte[5] = 24 keeps 12 characters.
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro6[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro6[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2168,7 +2168,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro6[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro6[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2197,7 +2197,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro7[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro7[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2217,7 +2217,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro7[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro7[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2246,7 +2246,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro8[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro8[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2265,7 +2265,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro8[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro8[5] / 2);
                             }
                             catch (SystemException)
                             {
@@ -2294,7 +2294,7 @@ namespace MainPage
                                 }
                                 try
                                 {
-                                    result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro9[5] / 2));
+                                    result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro9[5] / 2);
                                 }
                                 catch (SystemException)
                                 {
@@ -2314,7 +2314,7 @@ namespace MainPage
                             }
                             try
                             {
-                                result[0] = Encoding.Unicode.GetString(buffer).Remove((int) (EEPROM.EEPROMAddress.Profile5Macro9[5] / 2));
+                                result[0] = Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.Profile5Macro9[5] / 2);
                             }
                             catch (SystemException)
                             {

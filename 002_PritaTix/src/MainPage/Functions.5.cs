@@ -320,11 +320,11 @@ namespace MainPage
                 // issue feature requests. An empty name falls back to Language.Text129.
                 case 6:
                     {
-                        string[] GetMacro = Functions.WL10MGetMacro((int)(NowProfile), (int)(ButtonNum));
-                        if (GetMacro[0] == "")
+                        string[] MacroInfo = Functions.WL10MGetMacro(NowProfile, ButtonNum);
+                        if (MacroInfo[0] == "")
                             Function = Language.Text129;
                         else
-                            Function = GetMacro[0];
+                            Function = MacroInfo[0];
                     } break;
                 case 7: break;
                 case 8: break;
@@ -335,7 +335,7 @@ namespace MainPage
                 case 13: Function = Language.ReturnToolTipMultiLan("Profile Switch [+]"); break;
                 case 14: Function = Language.ReturnToolTipMultiLan("Profile Switch [-]"); break;
                 // The label is the second element returned by RunApp.
-                case 15: Function = RunApp((int)(NowProfile), ButtonNum, false, Define.ModelName)[1]; break;
+                case 15: Function = RunApp(NowProfile, ButtonNum, false, Define.ModelName)[1]; break;
                 case 16: Function = Language.ReturnToolTipMultiLan("Temporary"); break;
                 case 17: break;
                 case 18: break;

@@ -26,11 +26,11 @@ namespace MainPage
         internal static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
 
         /// <summary>
-        /// cbSize is the size of one RAWINPUTDEV. On failure the callers read the error with
+        /// cbSize is the size of one RAWINPUTDEVICE. On failure the callers read the error with
         /// Marshal.GetLastWin32Error.
         /// </summary>
         [DllImport("user32.dll", SetLastError = true)]
-        internal static extern bool RegisterRawInputDevices(RawHIDInput.RAWINPUTDEV[] pRawInputDevices, uint uiNumDevices, uint cbSize);
+        internal static extern bool RegisterRawInputDevices(RawHIDInput.RAWINPUTDEVICE[] pRawInputDevices, uint uiNumDevices, uint cbSize);
 
         #endregion
 

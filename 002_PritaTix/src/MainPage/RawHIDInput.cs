@@ -23,7 +23,7 @@ namespace MainPage
         /// RAWINPUTDEVICE: one top-level collection to register, by usage page and usage.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
-        internal struct RAWINPUTDEV
+        internal struct RAWINPUTDEVICE
         {
             internal ushort usUsagePage;
             internal ushort usUsage;
