@@ -213,11 +213,11 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             // The lift-off distance is the low hex digit of byte 1. Example: 0x3A gives "A", which
             // is 10. Values under 5 are shown at the slider minimum of 5.
             string LiftOffV = string.Format("{0:X2}", this.BProfileData[1]).Substring(1, 1);
-            if (Convert.ToInt16(LiftOffV, 16) < Convert.ToInt16(5))
+            if (Convert.ToInt16(LiftOffV, 16) < 5)
             {
                 this.LiftOFFSlider.Value = LiftOFFSlider.Minimum;
             }
-            else if (Convert.ToInt16(LiftOffV, 16) > Convert.ToInt16(15))
+            else if (Convert.ToInt16(LiftOffV, 16) > 15)
             {
                 this.LiftOFFSlider.Value = LiftOFFSlider.Maximum;
             }
@@ -374,8 +374,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         // WPF raises Checked and Unchecked only on a change. While windowisactive
                         // is still false, that handler only swaps visibility and leaves the
                         // sliders alone.
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
+                        this.LinkB2.IsChecked = true;
+                        this.LinkB2.IsChecked = false;
                         this.windowisactive = true;
                         // This is assigned after windowisactive is set to true, so
                         // SenSlider_ValueChanged moves the label and writes the value back. If the
@@ -390,8 +390,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         this.SenSliderGrid.Visibility = Visibility.Visible;
                         this.SenSlider.Visibility = Visibility.Hidden;
                         this.XY.Visibility = Visibility.Hidden;
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
+                        this.LinkB2.IsChecked = false;
+                        this.LinkB2.IsChecked = true;
                         this.windowisactive = true;
                         this.SenSliderX.Value = this.BProfileData[4];
                         this.SenSliderY.Value = this.BProfileData[3];
@@ -400,8 +400,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 case 1:
                     if (this.BProfileData[5] == this.BProfileData[6])
                     {
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
+                        this.LinkB2.IsChecked = true;
+                        this.LinkB2.IsChecked = false;
                         this.windowisactive = true;
                         this.SenSlider.Value = this.BProfileData[6];
                     }
@@ -410,8 +410,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         this.SenSliderGrid.Visibility = Visibility.Visible;
                         this.SenSlider.Visibility = Visibility.Hidden;
                         this.XY.Visibility = Visibility.Hidden;
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
+                        this.LinkB2.IsChecked = false;
+                        this.LinkB2.IsChecked = true;
                         this.windowisactive = true;
                         this.SenSliderX.Value = this.BProfileData[6];
                         this.SenSliderY.Value = this.BProfileData[5];
@@ -420,8 +420,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 case 2:
                     if (this.BProfileData[7] == this.BProfileData[8])
                     {
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
+                        this.LinkB2.IsChecked = true;
+                        this.LinkB2.IsChecked = false;
                         this.windowisactive = true;
                         this.SenSlider.Value = this.BProfileData[8];
                     }
@@ -430,8 +430,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         this.SenSliderGrid.Visibility = Visibility.Visible;
                         this.SenSlider.Visibility = Visibility.Hidden;
                         this.XY.Visibility = Visibility.Hidden;
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
+                        this.LinkB2.IsChecked = false;
+                        this.LinkB2.IsChecked = true;
                         this.windowisactive = true;
                         this.SenSliderX.Value = this.BProfileData[8];
                         this.SenSliderY.Value = this.BProfileData[7];
@@ -440,8 +440,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 case 3:
                     if (this.BProfileData[9] == this.BProfileData[10])
                     {
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
+                        this.LinkB2.IsChecked = true;
+                        this.LinkB2.IsChecked = false;
                         this.windowisactive = true;
                         // Bytes 9 and 10 are equal in this branch, so either one gives the linked
                         // value.
@@ -452,8 +452,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         this.SenSliderGrid.Visibility = Visibility.Visible;
                         this.SenSlider.Visibility = Visibility.Hidden;
                         this.XY.Visibility = Visibility.Hidden;
-                        this.LinkB2.IsChecked = Boolean.Parse("false");
-                        this.LinkB2.IsChecked = Boolean.Parse("true");
+                        this.LinkB2.IsChecked = false;
+                        this.LinkB2.IsChecked = true;
                         this.windowisactive = true;
                         this.SenSliderX.Value = this.BProfileData[10];
                         this.SenSliderY.Value = this.BProfileData[9];
@@ -1117,8 +1117,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                 if (this.BProfileData[3] == this.BProfileData[4])
                 {
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
+                    this.LinkB2.IsChecked = true;
+                    this.LinkB2.IsChecked = false;
                     this.windowisactive = true;
                     this.SenSlider.Value = this.BProfileData[4];
                 }
@@ -1127,8 +1127,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.SenSliderGrid.Visibility = Visibility.Visible;
                     this.SenSlider.Visibility = Visibility.Hidden;
                     this.XY.Visibility = Visibility.Hidden;
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
+                    this.LinkB2.IsChecked = false;
+                    this.LinkB2.IsChecked = true;
                     this.windowisactive = true;
                     this.SenSliderX.Value = this.BProfileData[4];
                     this.SenSliderY.Value = this.BProfileData[3];
@@ -1144,8 +1144,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                 if (this.BProfileData[5] == this.BProfileData[6])
                 {
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
+                    this.LinkB2.IsChecked = true;
+                    this.LinkB2.IsChecked = false;
                     this.windowisactive = true;
                     this.SenSlider.Value = this.BProfileData[6];
                 }
@@ -1154,8 +1154,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.SenSliderGrid.Visibility = Visibility.Visible;
                     this.SenSlider.Visibility = Visibility.Hidden;
                     this.XY.Visibility = Visibility.Hidden;
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
+                    this.LinkB2.IsChecked = false;
+                    this.LinkB2.IsChecked = true;
                     this.windowisactive = true;
                     this.SenSliderX.Value = this.BProfileData[6];
                     this.SenSliderY.Value = this.BProfileData[5];
@@ -1171,8 +1171,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                 if (this.BProfileData[7] == this.BProfileData[8])
                 {
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
+                    this.LinkB2.IsChecked = true;
+                    this.LinkB2.IsChecked = false;
                     this.windowisactive = true;
                     this.SenSlider.Value = this.BProfileData[8];
                 }
@@ -1181,8 +1181,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.SenSliderGrid.Visibility = Visibility.Visible;
                     this.SenSlider.Visibility = Visibility.Hidden;
                     this.XY.Visibility = Visibility.Hidden;
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
+                    this.LinkB2.IsChecked = false;
+                    this.LinkB2.IsChecked = true;
                     this.windowisactive = true;
                     this.SenSliderX.Value = this.BProfileData[8];
                     this.SenSliderY.Value = this.BProfileData[7];
@@ -1198,8 +1198,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                 if (this.BProfileData[10] == this.BProfileData[9])
                 {
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
+                    this.LinkB2.IsChecked = true;
+                    this.LinkB2.IsChecked = false;
                     this.windowisactive = true;
                     this.SenSlider.Value = this.BProfileData[10];
                 }
@@ -1208,8 +1208,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.SenSliderGrid.Visibility = Visibility.Visible;
                     this.SenSlider.Visibility = Visibility.Hidden;
                     this.XY.Visibility = Visibility.Hidden;
-                    this.LinkB2.IsChecked = Boolean.Parse("false");
-                    this.LinkB2.IsChecked = Boolean.Parse("true");
+                    this.LinkB2.IsChecked = false;
+                    this.LinkB2.IsChecked = true;
                     this.windowisactive = true;
                     this.SenSliderX.Value = this.BProfileData[10];
                     this.SenSliderY.Value = this.BProfileData[9];
