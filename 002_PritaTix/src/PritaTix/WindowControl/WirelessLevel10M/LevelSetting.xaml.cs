@@ -84,18 +84,18 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             // Convert.ToString drops leading zeros, so the string is left-padded to eight
             // characters. Only then do the fixed Substring positions map to fixed bits, with index
             // 0 being bit 7. Example: 5 gives "101", padded to "00000101".
-            string PBit6Bit7 = Convert.ToString(this.BProfileData[2], 2);
-            if (PBit6Bit7.Length < 8)
+            string LevelBits = Convert.ToString(this.BProfileData[2], 2);
+            if (LevelBits.Length < 8)
             {
-                for (int i = 0; PBit6Bit7.Length < 8; i++)
+                for (int i = 0; LevelBits.Length < 8; i++)
                 {
-                    PBit6Bit7 = "0" + PBit6Bit7;
+                    LevelBits = "0" + LevelBits;
                 }
             }
-            string PBit6Bit7_2 = PBit6Bit7.Substring(6, 2);
+            string ActiveLevelBits = LevelBits.Substring(6, 2);
             // ZIndex 1 marks the active level. The slider and text handlers find the level to edit
             // by looking for the grid whose ZIndex is 1.
-            switch (Convert.ToInt32(PBit6Bit7_2, 2))
+            switch (Convert.ToInt32(ActiveLevelBits, 2))
             {
                 case 0:
                     Panel.SetZIndex(this.D1, 1);
@@ -125,19 +125,19 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     break;
             }
 
-            PBit6Bit7 = Convert.ToString(this.BProfileData[2], 2);
-            if (PBit6Bit7.Length < 8)
+            LevelBits = Convert.ToString(this.BProfileData[2], 2);
+            if (LevelBits.Length < 8)
             {
-                for (int i = 0; PBit6Bit7.Length < 8; i++)
+                for (int i = 0; LevelBits.Length < 8; i++)
                 {
-                    PBit6Bit7 = "0" + PBit6Bit7;
+                    LevelBits = "0" + LevelBits;
                 }
             }
 
-            // Characters 1 to 3 are bits 6..4, whatever the variable name says. A count outside
-            // 1..4 leaves the combo box as it is.
-            string Bit3Bit4Bit5 = PBit6Bit7.Substring(1, 3);
-            switch (Convert.ToInt32(Bit3Bit4Bit5, 2))
+            // Characters 1 to 3 are bits 6..4, the number of levels. A count outside 1..4 leaves
+            // the combo box as it is.
+            string LevelCountBits = LevelBits.Substring(1, 3);
+            switch (Convert.ToInt32(LevelCountBits, 2))
             {
                 case 1:
                     // Changing SelectedIndex runs DLEVELS_SelectionChanged, which rewrites byte 2,
@@ -158,7 +158,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     break;
             }
             // Refreshes every level box, and sets the sliders for the active level read above.
-            UpdateDPIUIValue(Convert.ToByte(PBit6Bit7_2, 2));
+            UpdateDPIUIValue(Convert.ToByte(ActiveLevelBits, 2));
         }
 
         /// <summary>
@@ -996,13 +996,13 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     tempSetting = "0" + tempSetting;
                 }
             }
-            string Bit6Bit7 = tempSetting.Substring(6, 2);
+            string ActiveLevelBits = tempSetting.Substring(6, 2);
             switch (DLEVELS.SelectedIndex)
             {
                 case 0:
                     // A single level always makes level 1 active.
                     tempSetting = "0001" + tempSetting.Substring(4, 2) + "00";
-                    Bit6Bit7 = "00";
+                    ActiveLevelBits = "00";
                     Panel.SetZIndex(this.D1, 1);
                     Panel.SetZIndex(this.D2, 0);
                     Panel.SetZIndex(this.D3, 0);
@@ -1015,10 +1015,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.D4.Visibility = Visibility.Hidden;
                     break;
                 case 1:
-                    if (Convert.ToInt32(Bit6Bit7, 2) > 1)
+                    if (Convert.ToInt32(ActiveLevelBits, 2) > 1)
                     {
                         tempSetting = "0010" + tempSetting.Substring(4, 2) + "01";
-                        Bit6Bit7 = "01";
+                        ActiveLevelBits = "01";
                         Panel.SetZIndex(this.D1, 0);
                         Panel.SetZIndex(this.D2, 1);
                         Panel.SetZIndex(this.D3, 0);
@@ -1026,7 +1026,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     else
                     {
-                        tempSetting = "0010" + tempSetting.Substring(4, 2) + Bit6Bit7;
+                        tempSetting = "0010" + tempSetting.Substring(4, 2) + ActiveLevelBits;
                     }
                     this.BProfileData[2] = Convert.ToByte(tempSetting, 2);
                     this.D1.Visibility = Visibility.Visible;
@@ -1035,10 +1035,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.D4.Visibility = Visibility.Hidden;
                     break;
                 case 2:
-                    if (Convert.ToInt32(Bit6Bit7, 2) > 2)
+                    if (Convert.ToInt32(ActiveLevelBits, 2) > 2)
                     {
                         tempSetting = "0011" + tempSetting.Substring(4, 2) + "10";
-                        Bit6Bit7 = "10";
+                        ActiveLevelBits = "10";
                         Panel.SetZIndex(this.D1, 0);
                         Panel.SetZIndex(this.D2, 0);
                         Panel.SetZIndex(this.D3, 1);
@@ -1046,7 +1046,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     else
                     {
-                        tempSetting = "0011" + tempSetting.Substring(4, 2) + Bit6Bit7;
+                        tempSetting = "0011" + tempSetting.Substring(4, 2) + ActiveLevelBits;
                     }
                     this.BProfileData[2] = Convert.ToByte(tempSetting, 2);
                     this.D1.Visibility = Visibility.Visible;
@@ -1055,10 +1055,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     this.D4.Visibility = Visibility.Hidden;
                     break;
                 case 3:
-                    if (Convert.ToInt32(Bit6Bit7, 2) > 3)
+                    if (Convert.ToInt32(ActiveLevelBits, 2) > 3)
                     {
                         tempSetting = "0100" + tempSetting.Substring(4, 2) + "11";
-                        Bit6Bit7 = "11";
+                        ActiveLevelBits = "11";
                         Panel.SetZIndex(this.D1, 0);
                         Panel.SetZIndex(this.D2, 0);
                         Panel.SetZIndex(this.D3, 0);
@@ -1066,7 +1066,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     }
                     else
                     {
-                        tempSetting = "0100" + tempSetting.Substring(4, 2) + Bit6Bit7;
+                        tempSetting = "0100" + tempSetting.Substring(4, 2) + ActiveLevelBits;
                     }
                     this.BProfileData[2] = Convert.ToByte(tempSetting, 2);
                     this.D1.Visibility = Visibility.Visible;
@@ -1078,9 +1078,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     break;
             }
 
-            // Bit6Bit7 holds the possibly clamped active level, so the sliders follow the level
-            // that stays active.
-            UpdateDPIUIValue(Convert.ToByte(Bit6Bit7, 2));
+            // ActiveLevelBits holds the possibly clamped active level, so the sliders follow the
+            // level that stays active.
+            UpdateDPIUIValue(Convert.ToByte(ActiveLevelBits, 2));
             this.ApplyB.IsEnabled = true;
         }
 
@@ -1104,7 +1104,6 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             string LinkB2ImageName = (this.LinkB2.Background as ImageBrush).ImageSource.ToString();
 
             string miscellaneous = string.Format("{0:X2}", this.BProfileData[2]);
-            string miscellaneous2Bit = miscellaneous.Substring(1, 1);
             if (((Grid)sender).Name == "D1")
             {
                 Panel.SetZIndex(this.D1, 1);

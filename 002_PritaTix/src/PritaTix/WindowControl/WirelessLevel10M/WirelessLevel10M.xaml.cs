@@ -60,7 +60,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// </summary>
         private readonly DispatcherTimer LIMG = new DispatcherTimer();
 
-        private readonly DispatcherTimer Battery = new DispatcherTimer();
+        private readonly DispatcherTimer BatteryTimer = new DispatcherTimer();
 
         /// <summary>
         /// Last pointer position in window coordinates; decides whether a press starts a window
@@ -122,8 +122,8 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             LIMG.Tick += LIMG_Tick;
             // Five battery frames at 400 ms make a 2 s charging cycle, with a device request on
             // every fifth tick.
-            Battery.Interval = new TimeSpan(0, 0, 0, 0, 400);
-            Battery.Tick += Battery_Tick;
+            BatteryTimer.Interval = new TimeSpan(0, 0, 0, 0, 400);
+            BatteryTimer.Tick += Battery_Tick;
             // PathUIString sets Lan.SelectedIndex, so Lan_SelectionChanged already runs during
             // construction.
             PathUIString(); //Replace the UI path string
@@ -635,7 +635,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                 // Charging at 64 or below starts the Battery_Tick animation, which stops itself
                 // once the level passes 64.
                 if (data[5] <= 64 && data[6] == 1)
-                    Battery.Start();
+                    BatteryTimer.Start();
 
                 if (data[6] == 1)
                     MainPage.LabelSet.BackGround(batteryplug, new Uri("pack://application:,,,/Resources/WL10M/bplug.png", UriKind.Absolute), Color1);    
@@ -734,7 +734,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     if (data[5] > 64)
                     {
                         MainPage.LabelSet.BackGround(battery, new Uri("pack://application:,,,/Resources/WL10M/b5.png", UriKind.Absolute),Color1);
-                        Battery.Stop();
+                        BatteryTimer.Stop();
                     }
                     break;
             }
