@@ -20,7 +20,7 @@ namespace MainPage
     {
         #region Private Members
 
-        private static long WatchTemp = 0;
+        private static long DelayEnd = 0;
         private static Stopwatch WatchTime = new Stopwatch();
         private static byte[] Pstr = new byte[127];
         private static string ShowPStr = "";
