@@ -121,10 +121,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     j += 1;
                                 }
                                 while (report[1] != 176 && j != 3);
-                                // When j has reached 3 the load stops: ProfileData is set to null
-                                // and the method returns before LoadKey and caching. Callers must
-                                // expect a null ProfileData afterwards.
-                                if (j == 3)
+                                // When the third reply is still not 176 the load stops:
+                                // ProfileData is set to null and the method returns before LoadKey
+                                // and caching. Callers must expect a null ProfileData afterwards.
+                                if (report[1] != 176)
                                 {
                                     EEPROM.EEPROMAddress.ProfileData = null;
                                     return;
@@ -166,7 +166,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     j += 1;
                                 }
                                 while (report[1] != 176 && j != 3);
-                                if (j == 3)
+                                if (report[1] != 176)
                                 {
                                     EEPROM.EEPROMAddress.ProfileData = null;
                                     return;
@@ -203,7 +203,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     j += 1;
                                 }
                                 while (report[1] != 176 && j != 3);
-                                if (j == 3)
+                                if (report[1] != 176)
                                 {
                                     EEPROM.EEPROMAddress.ProfileData = null;
                                     return;
@@ -240,7 +240,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     j += 1;
                                 }
                                 while (report[1] != 176 && j != 3);
-                                if (j == 3)
+                                if (report[1] != 176)
                                 {
                                     EEPROM.EEPROMAddress.ProfileData = null;
                                     return;
@@ -277,7 +277,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                     j += 1;
                                 }
                                 while (report[1] != 176 && j != 3);
-                                if (j == 3)
+                                if (report[1] != 176)
                                 {
                                     EEPROM.EEPROMAddress.ProfileData = null;
                                     return;

@@ -499,10 +499,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 Retry1++;
                             } while (Data[1] != 0xB0 && Retry1 != 3);
 
-                            // When the counter reaches 3, the load stops. The shared buffer is set
-                            // to null and neither LoadKey nor the cache step runs, so callers must
-                            // check ProfileData for null.
-                            if (Retry1 == 3)
+                            // When the third reply is still not 0xB0, the load stops. The shared
+                            // buffer is set to null and neither LoadKey nor the cache step runs,
+                            // so callers must check ProfileData for null.
+                            if (Data[1] != 0xB0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -541,7 +541,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 Retry1++;
                             } while (Data[1] != 0xB0 && Retry1 != 3);
 
-                            if (Retry1 == 3)
+                            if (Data[1] != 0xB0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -578,7 +578,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 Retry1++;
                             } while (Data[1] != 0xB0 && Retry1 != 3);
 
-                            if (Retry1 == 3)
+                            if (Data[1] != 0xB0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -615,7 +615,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 Retry1++;
                             } while (Data[1] != 0xB0 && Retry1 != 3);
 
-                            if (Retry1 == 3)
+                            if (Data[1] != 0xB0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -652,7 +652,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 Retry1++;
                             } while (Data[1] != 0xB0 && Retry1 != 3);
 
-                            if (Retry1 == 3)
+                            if (Data[1] != 0xB0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;

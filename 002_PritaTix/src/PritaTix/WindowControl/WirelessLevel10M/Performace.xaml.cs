@@ -507,8 +507,9 @@ namespace PritaTix.WindowControl.WirelessLevel10M
         /// Fills EEPROM.EEPROMAddress.ProfileData for profile 0-4 from its cached copy, or else
         /// reads 128 bytes from the device one at a time. Each byte's address is i + 256 + 128 ×
         /// profile, sent low byte first: profile 2, byte 5 gives 517, sent as 0x05, 0x02. Each read
-        /// is repeated until reply byte 1 is 0xB0 or three attempts are made. When the count
-        /// reaches three, ProfileData is set to null and neither the keys nor the cache are filled.
+        /// is repeated until reply byte 1 is 0xB0 or three attempts are made. When the third
+        /// reply is still not 0xB0, ProfileData is set to null and neither the keys nor the cache
+        /// are filled.
         /// </summary>
         private void LoadProfileData(byte NowProfile)
         {
@@ -534,7 +535,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
-                            if (count == (byte)3)
+                            if (ReadCmdData[1] != 0xb0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -564,7 +565,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
-                            if (count == (byte)3)
+                            if (ReadCmdData[1] != 0xb0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -594,7 +595,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
-                            if (count == (byte)3)
+                            if (ReadCmdData[1] != 0xb0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -624,7 +625,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
-                            if (count == (byte)3)
+                            if (ReadCmdData[1] != 0xb0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
@@ -654,7 +655,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                                 ReadCmdData = MainPage.Functions.L10MGetFeature(0, MainPage.Define.MouseDevice, 9);
                                 count = (byte)(count + 1);
                             } while (ReadCmdData[1] != 0xb0 && count != (byte)3);
-                            if (count == (byte)3)
+                            if (ReadCmdData[1] != 0xb0)
                             {
                                 EEPROM.EEPROMAddress.ProfileData = null;
                                 return;
