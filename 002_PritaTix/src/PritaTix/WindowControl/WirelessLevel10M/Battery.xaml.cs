@@ -116,9 +116,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                             if (B1[1] != 0xB0)
                             {
-                                // A byte that still fails clears ProfileData and ends the load. No
-                                // later bytes are read.
-                                EEPROM.EEPROMAddress.ProfileData = null;
+                                // A byte that still fails clears ProfileData and this profile's
+                                // cache, so a later load reads the device again, and ends the
+                                // load. No later bytes are read.
+                                EEPROM.EEPROMAddress.ProfileData = EEPROM.EEPROMAddress.Profile1Data = null;
                                 return;
                             }
                             EEPROM.EEPROMAddress.ProfileData[I1] = B1[5];
@@ -156,7 +157,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                             if (B1[1] != 0xB0)
                             {
-                                EEPROM.EEPROMAddress.ProfileData = null;
+                                EEPROM.EEPROMAddress.ProfileData = EEPROM.EEPROMAddress.Profile2Data = null;
                                 return;
                             }
                             EEPROM.EEPROMAddress.ProfileData[I1] = B1[5];
@@ -192,7 +193,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                             if (B1[1] != 0xB0)
                             {
-                                EEPROM.EEPROMAddress.ProfileData = null;
+                                EEPROM.EEPROMAddress.ProfileData = EEPROM.EEPROMAddress.Profile3Data = null;
                                 return;
                             }
                             EEPROM.EEPROMAddress.ProfileData[I1] = B1[5];
@@ -228,7 +229,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                             if (B1[1] != 0xB0)
                             {
-                                EEPROM.EEPROMAddress.ProfileData = null;
+                                EEPROM.EEPROMAddress.ProfileData = EEPROM.EEPROMAddress.Profile4Data = null;
                                 return;
                             }
                             EEPROM.EEPROMAddress.ProfileData[I1] = B1[5];
@@ -264,7 +265,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
 
                             if (B1[1] != 0xB0)
                             {
-                                EEPROM.EEPROMAddress.ProfileData = null;
+                                EEPROM.EEPROMAddress.ProfileData = EEPROM.EEPROMAddress.Profile5Data = null;
                                 return;
                             }
                             EEPROM.EEPROMAddress.ProfileData[I1] = B1[5];
@@ -486,6 +487,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     MainPage.Functions.SetFeature(new byte[] { 0, 0xC4, 0x0F, 0x00, (byte)I1, BProfileData[I1] }, MainPage.Define.MouseDevice, 9);
                 }
             }
+            BatteryT.Stop();
             DialogResult = false;
         }
 
@@ -520,6 +522,7 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                     MainPage.Functions.SetFeature(new byte[] { 0, 0xC4, 0x0F, 0x00, (byte)(i), BProfileData[i] }, MainPage.Define.MouseDevice, 9);
                 }
             }
+            BatteryT.Stop();
             // Setting DialogResult closes a window shown with ShowDialog.
             DialogResult = true;
         }
