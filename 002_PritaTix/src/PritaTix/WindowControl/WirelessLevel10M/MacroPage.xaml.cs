@@ -111,9 +111,10 @@ namespace PritaTix.WindowControl.WirelessLevel10M
             catch (SystemException)
             {
                 // Reached when a step does not fit in MacroData or a delay is not a number. In a
-                // 256-byte buffer, step index 52 would need bytes 254 to 257. The last added step
-                // is dropped, recording stops and a warning is shown.
-                MainPage.Macro.MacroList.RemoveAt(MainPage.Macro.MacroList.Count - 1);
+                // 256-byte buffer, step index 52 would need bytes 254 to 257. The step just
+                // recorded (KeyData), which an insert may have put mid-list, is dropped, recording
+                // stops and a warning is shown.
+                MainPage.Macro.MacroList.Remove(KeyData);
                 MacroData[2] = 0x0A;
                 MacroData[3] = (byte)(MainPage.Macro.MacroList.Count * 4 % 256);
                 MacroData[4] = (byte)(MainPage.Macro.MacroList.Count * 4 / 256);
@@ -260,9 +261,12 @@ namespace PritaTix.WindowControl.WirelessLevel10M
                         MacroListView.SelectedIndex = MainPage.Macro.MacroList.Count - 1;
                     }
                     // Clearing ItemsSource first makes the view re-read the list; assigning the
-                    // same instance again would not refresh it.
+                    // same instance again would not refresh it. Clearing also drops the
+                    // selection, so it is set again afterwards.
+                    int OI = MacroListView.SelectedIndex;
                     MacroListView.ItemsSource = null;
                     MacroListView.ItemsSource = MainPage.Macro.MacroList;
+                    MacroListView.SelectedIndex = OI;
                     MacroListView.ScrollIntoView(MainPage.Macro.MacroList[MacroListView.SelectedIndex]);
                     CalMacroLength();
                 }
